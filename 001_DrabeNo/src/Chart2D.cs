@@ -10,6 +10,28 @@ using System.Windows.Forms.DataVisualization.Charting;
 namespace DrabeNo
 {
     /// <summary>
+    /// What Chart2D draws in OnPaint.
+    /// </summary>
+    public enum ChartTypeEnum
+    {
+        Contour,
+        XYcolor,
+        ContourXY,
+        Line,
+        Histogram
+    }
+
+    /// <summary>
+    /// How the points of a line series are marked: Line draws the segments only, Sphere adds a dot
+    /// at each point inside the limits.
+    /// </summary>
+    public enum LineTypeEnum
+    {
+        Line,
+        Sphere
+    }
+
+    /// <summary>
     /// A user control that draws everything itself in OnPaint from state stored beforehand: the
     /// matrix, line series, histogram vectors, coordinates and levels come in through the Add*
     /// methods, and ChartType picks which of them is drawn. Every data position reaches the screen

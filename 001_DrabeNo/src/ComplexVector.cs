@@ -3,6 +3,17 @@ using System.Linq;
 
 namespace DrabeNo
 {
+    /// <summary>
+    /// Fitting function for ComplexVector.NonlinearSolve: the model values at every x for the
+    /// given parameters.
+    /// </summary>
+    public delegate ComplexVector ComplexNonlinearFit(ComplexVector x, ComplexVector parameters);
+
+    /// <summary>
+    /// Fitting function for ComplexVector.NonlinearSolve2: the model value at one x (a vector) for
+    /// the given parameters.
+    /// </summary>
+    public delegate Complex ComplexNonlinearFit2(ComplexVector x, ComplexVector parameters);
 
     /// <summary>
     /// A class to model complex vectors.

@@ -84,18 +84,19 @@ namespace DrabeNo
         public Matrix(System.String inString)
 		{
 			// "[1 2; 3 4]" splits on brackets and semicolons into "", "1 2", " 3 4" and "". The
-			// two outer empty pieces are why the row count is the length minus 2.
+			// two outer empty pieces are why the row count is the length minus 2. A row is split
+			// on spaces with the empty pieces dropped, so leading and repeated spaces are allowed.
 			char[] chseps = {'[', ']', ';'};
 			System.String[] strArray = inString.Split(chseps);
 			m_nrows = strArray.Length - 2;
 			char[] chseps2 = {' '};
-			System.String[] strArray2 = strArray[1].Split(chseps2);
+			System.String[] strArray2 = strArray[1].Split(chseps2, StringSplitOptions.RemoveEmptyEntries);
 			m_ncols = strArray2.Length;
 
 			m_data = new double[m_nrows, m_ncols];
 			for(int i = 0; i < m_nrows; i++)
 			{
-				strArray2 = strArray[i + 1].Split(chseps2);
+				strArray2 = strArray[i + 1].Split(chseps2, StringSplitOptions.RemoveEmptyEntries);
 				for(int j = 0; j < m_ncols; j++)
 					m_data[i, j] = Convert.ToDouble(strArray2[j]);
 			}
@@ -4838,6 +4839,7 @@ namespace DrabeNo
             if (m_nrows != m_ncols)
                 throw new System.InvalidOperationException("Eigenvectors routine is only allowed on a square matrix");
 
+            quality = 1;
             ComplexMatrix Evectors = new ComplexMatrix(Nrows, Nrows);
             int i, j, k;
             if (this.Nrows == 1)
@@ -4901,7 +4903,9 @@ namespace DrabeNo
                         ComplexMatrix ieU = ComplexMatrix.Identity(this.Nrows);
                         ComplexMatrix ieV = ComplexMatrix.Identity(this.Nrows);
                         ComplexMatrix ieSigma = new ComplexMatrix(iOmega_B);
-                        quality = iOmega_B.SVD(ieU, ieSigma, ieV);
+                        // One SVD that fails to converge makes the whole result unconverged.
+                        if (iOmega_B.SVD(ieU, ieSigma, ieV) == 0)
+                            quality = 0;
                         int rank_Eval = 0;
                         for (i = 0; i < Nrows; i++)
                         {
@@ -5302,10 +5306,12 @@ namespace DrabeNo
                         Eval[j] = new Complex((a + d + Math.Sqrt(val))/2.0, 0.0);
                         Eval[j+1] = new Complex((a + d - Math.Sqrt(val))/2.0, 0.0);
                     }
-                    // These rows are marked as used, so that the 1x1 pass below skips them.
+                    // These rows are marked as used, so that the 1x1 pass below skips them, and the
+                    // next block starts below them.
                     pattern[irow-1] = 1;
                     pattern[irow] = 1;
                     j=j+2;
+                    irow++;
                 }
                 irow++;
             }

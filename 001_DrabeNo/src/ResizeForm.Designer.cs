@@ -52,7 +52,7 @@ namespace DrabeNo
             }
             else 
             {
-                if (m_graph_form.chart.ChartType == ChartType.XYplane)
+                if (m_graph_form.chart.ChartType == ChartTypeEnum.Histogram)
                 {
                     m_graph_form.chart.AddXAxisLimits(XMin-1, XMax-1);
                     m_graph_form.chart.AddYAxisLimits(YMin-1, YMax-1);

@@ -3,6 +3,27 @@ using System.Linq;
 
 namespace DrabeNo
 {
+    /// <summary>
+    /// Fitting function for NonlinearSolve: the model values at every x for the given parameters.
+    /// </summary>
+    public delegate Vector NonlinearFit(Vector x, Vector parameters);
+
+    /// <summary>
+    /// Fitting function for NonlinearSolve2: the model value at one x (a vector) for the given
+    /// parameters.
+    /// </summary>
+    public delegate double NonlinearFit2(Vector x, Vector parameters);
+
+    /// <summary>
+    /// Fitting function for NelderMeadSolve, with the same form as NonlinearFit.
+    /// </summary>
+    public delegate Vector NelderMeadFit(Vector x, Vector parameters);
+
+    /// <summary>
+    /// Fitting function for MonteCarloSolve, with the same form as NonlinearFit.
+    /// </summary>
+    public delegate Vector MonteCarloFit(Vector x, Vector parameters);
+
 	/// <summary>
 	/// This class implements a vector.  All methods are public and can be
 	/// accessed from another class once an instance of the object has been

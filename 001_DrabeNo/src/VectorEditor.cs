@@ -141,8 +141,8 @@ namespace DrabeNo
 
             for (int i = 0; i < complexDB.Length; i++)
             {
-                complexDB[i] = Data[i];
-                complexDataClone[i] = Data[i];
+                complexDB[i] = new Complex(Data[i]);
+                complexDataClone[i] = new Complex(Data[i]);
             }
 
             dataGridView1.RowCount = complexDB.Length;

@@ -1549,7 +1549,7 @@ namespace DrabeNo
         private void InitializeComponent()
         {
             ChartArea chartArea1 = new ChartArea();
-            Legend legend1 = new Legend();
+            System.Windows.Forms.DataVisualization.Charting.Legend legend1 = new System.Windows.Forms.DataVisualization.Charting.Legend();
             Series series1 = new Series();
             this.videoChart = new Chart();
             this.btnPause = new Button();
