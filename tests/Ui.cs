@@ -73,6 +73,23 @@ namespace DrabeNo.Tests
         }
 
         /// <summary>
+        /// Answers Mono's open or save file dialog with the given path.
+        /// </summary>
+        public static void ChooseFile(Form dialog, string path)
+        {
+            List<Control> controls = new List<Control>();
+            Stack<Control> open = new Stack<Control>(new[] { (Control)dialog });
+            while (open.Count > 0)
+            {
+                Control c = open.Pop();
+                controls.Add(c);
+                foreach (Control child in c.Controls) open.Push(child);
+            }
+            controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+            controls.OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
+        }
+
+        /// <summary>
         /// The text of the one message box that action shows.
         /// </summary>
         public static string Message(Action action)
