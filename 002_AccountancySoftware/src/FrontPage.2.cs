@@ -6,7 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using System.Reflection;
-using DrabeNo.StatisticsLibrary;
+using DrabeNo;
 using Microsoft.Win32;
 using System.Resources;
 using System.Globalization;

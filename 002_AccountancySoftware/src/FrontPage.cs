@@ -7,7 +7,7 @@ using System.IO;
 using Microsoft.Win32;
 using System.Text;
 using System.Resources;
-using MatrixLibrary;
+using DrabeNo;
 
 namespace AccountancySoftware {
     public partial class FrontPage : Form {
@@ -345,7 +345,7 @@ namespace AccountancySoftware {
                     double investmentReturn = Convert.ToDouble(textBoxInvestmentReturn.Text.Trim()) / 100.0;
 
                     double principalRequired = calculatePrincipalRequired(yearsUntilDeath, yearsUntilRetirement, initialAnnualIncome, initialAnnualPensionIncome, rateOfInflation, investmentReturn);
-                    MessageBox.Show(rm.GetString("prinPrincipalNeeded") + " " + principalRequired.ToString());
+                    MessageBox.Show(rm.GetString("prinPricipalNeeded") + " " + principalRequired.ToString());
                 }
                 else {
                     MessageBox.Show(rm.GetString("regNecessaryToRegisterProduct"));
