@@ -177,5 +177,202 @@ namespace DrabeNo.Tests
             Assert.Equal("500", investments.Rows[0].Cells[1].Value);
             Assert.Equal("en-GB", Get<DataGridView>(next, "dataGridViewWorkingLanguage").Rows[0].Cells[2].Value);
         }
+
+        private static double NumberBefore(string message, string suffix)
+        {
+            string text = message.Substring(0, message.Length - suffix.Length);
+            return double.Parse(text.Substring(text.LastIndexOf(' ') + 1));
+        }
+
+        [Fact]
+        public void ChoosingALanguageNeedsExactlyOneToggledRow()
+        {
+            FrontPage page = Start();
+            DataGridView languages = Get<DataGridView>(page, "dataGridViewWorkingLanguage");
+            Assert.Equal("One language must be toggled.", ClickForMessage(page, "buttonLanguage"));
+            languages.Rows[0].Cells[4].Value = true;
+            languages.Rows[1].Cells[4].Value = true;
+            Assert.Equal("Only one language must be toggled.", ClickForMessage(page, "buttonLanguage"));
+
+            languages.Rows[0].Cells[4].Value = false;
+            Assert.Equal("The language selected is English.", ClickForMessage(page, "buttonLanguage"));
+            Assert.Equal("en-US", System.Threading.Thread.CurrentThread.CurrentUICulture.Name);
+            Assert.Equal("en-US", typeof(FrontPage).GetField("cultureName", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page));
+        }
+
+        [Fact]
+        public void AddingAndRemovingALanguage()
+        {
+            FrontPage page = Start();
+            DataGridView languages = Get<DataGridView>(page, "dataGridViewWorkingLanguage");
+            Type(page, "textBoxLanguage", "Dutch", "textBoxCountryToAdd", "Netherlands", "textBoxMSCountryCodeToAdd", "nl-NL", "textBoxGoogleLanguageCode", "nl");
+            Assert.Equal("Language added.", ClickForMessage(page, "buttonAddLanguage"));
+            DataGridViewRow added = languages.Rows.Cast<DataGridViewRow>().Single(r => "nl-NL".Equals(r.Cells[2].Value));
+            Assert.Equal(new object[] { "Dutch", "Netherlands", "nl-NL", "nl" }, added.Cells.Cast<DataGridViewCell>().Take(4).Select(c => c.Value));
+
+            int rows = languages.Rows.Count;
+            added.Cells[4].Value = true;
+            Assert.Equal("Language removed.", ClickForMessage(page, "buttonRemoveLanguage"));
+            Assert.Equal(rows - 1, languages.Rows.Count);
+            Assert.DoesNotContain(languages.Rows.Cast<DataGridViewRow>(), r => "nl-NL".Equals(r.Cells[2].Value));
+        }
+
+        [Fact]
+        public void UnregisteringStopsTheCalculationsAndShowsTheKeyAgain()
+        {
+            FrontPage page = Start();
+            SetRegistered(page, "yes");
+            Get<Label>(page, "labelRegistrationKeyValue").Text = "";
+            Assert.Equal("Product is unregistered.", ClickForMessage(page, "buttonUnRegister"));
+            Assert.Equal("Key to register", Get<Label>(page, "labelRegistrationKey").Text);
+            Assert.NotEmpty(Get<Label>(page, "labelRegistrationKeyValue").Text);
+            Assert.Equal("Necessary to register product", ClickForMessage(page, "buttonCalculateFinalPrincipal"));
+        }
+
+        [Fact]
+        public void FinalPrincipalAndSimpleAerOfTypedValues()
+        {
+            FrontPage page = Start();
+            SetRegistered(page, "yes");
+            Type(page, "textBoxInitialValue", "1000", "textBoxInvestmentReturn4", "10", "textBoxTimePeriod", "2", "textBoxRedemptionValue", "");
+            Assert.Equal(1210.0, double.Parse(ClickForMessage(page, "buttonCalculateFinalPrincipal").Split(' ').Last()), 9);
+            Assert.StartsWith("The current value, or the current redemption value must be provided.", ClickForMessage(page, "buttonCalculateSimpleAER"));
+
+            Type(page, "textBoxRedemptionValue", "1210");
+            string aer = ClickForMessage(page, "buttonCalculateSimpleAER");
+            Assert.StartsWith("Rate of return.", aer);
+            // Cut down to two decimals as the fine details' AER is.
+            Assert.InRange(NumberBefore(aer, "%"), 9.99, 10.0);
+
+            Type(page, "textBoxInitialValue", "ten");
+            Assert.StartsWith("Either current, or redemption, or initial value must be provided.", ClickForMessage(page, "buttonCalculateFinalPrincipal"));
+            Type(page, "textBoxInitialValue", "1000", "textBoxTimePeriod", "");
+            Assert.StartsWith("The time period concerning investment", ClickForMessage(page, "buttonCalculateSimpleAER"));
+        }
+
+        [Fact]
+        public void ABlankYearsUntilDeathShowsItsOwnMessage()
+        {
+            FrontPage page = Start();
+            SetRegistered(page, "yes");
+            Type(page, "textBoxYearsUntillDeath", " ", "textBoxYearsUntillDeath2", "");
+            Assert.Equal("Years until death must be given.", ClickForMessage(page, "buttonCalculatePrincipalRequired"));
+            Assert.Equal("Years until death must be given.", ClickForMessage(page, "buttonCalculateInitialAnnualIncome"));
+            Assert.Equal("Years until death must be given.", ClickForMessage(page, "buttonContourInvestment_Income"));
+        }
+
+        private static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
+        /// <summary>
+        /// The contour plot that a click opened, as its Graph draws it.
+        /// </summary>
+        private static Chart2D OpenedContour(FrontPage page, string button)
+        {
+            int before = Application.OpenForms.OfType<GraphForm>().Count();
+            Assert.Empty(Click(page, button));
+            GraphForm graph = Application.OpenForms.OfType<GraphForm>().Last();
+            Assert.Equal(before + 1, Application.OpenForms.OfType<GraphForm>().Count());
+            Chart2D chart = graph.chart;
+            graph.Close();
+            return chart;
+        }
+
+        [Fact]
+        public void SimpleInterestContourForAStartAndEndInOneYear()
+        {
+            FrontPage page = Start();
+            Type(page, "comboBoxInvestmentDay", "1", "comboBoxInvestmentMonth", "March", "textBoxInvestmentYear", "2020", "textBoxInvestmentAmount", "100",
+                "comboBoxEndDay", "1", "comboBoxEndMonth", "September", "textBoxEndYear", "2020", "textBoxEndAmount", "110",
+                "textBoxMinEndAmount", "100", "textBoxMaxEndAmount", "120", "textBoxNumberOfContours", "5");
+            Chart2D chart = OpenedContour(page, "buttonContourPlot");
+            // One redemption date a month, March to September.
+            Assert.Equal(7, Field<Matrix>(chart, "m_matrixToPlot").Nrows);
+        }
+
+        [Fact]
+        public void InvestmentReturnAnnualIncomeContourTakesEachCellFromItsAxes()
+        {
+            FrontPage page = Start();
+            Type(page, "textBoxYearsUntillDeath", "1", "textBoxYearsUntillRetirement", "0", "textBoxInitialAnnualPensionIncome", "0",
+                "textBoxRateOfInflation", "0", "textBoxInvestmentReturn", "5", "textBoxInitialAnnualIncome", "1000",
+                "comboBoxPrincipalRequiredParameters", "InvestmentReturnAnnualIncome",
+                "textBoxFirstParameterRangeMin", "1", "textBoxFirstParameterRangeMax", "11",
+                "textBoxSecondParameterRangeMin", "1000", "textBoxSecondParameterRangeMax", "2000");
+            Chart2D chart = OpenedContour(page, "buttonContourInvestment_Income");
+            Matrix z = Field<Matrix>(chart, "m_matrixToPlot");
+            Vector returns = Field<Vector>(chart, "m_dataX"), incomes = Field<Vector>(chart, "m_dataY");
+            Assert.Equal(0.01, returns[0], 12);
+            Assert.Equal(1000.0, incomes[0], 12);
+            // One year's income drawn after a year's return: income / (1 + return).
+            foreach (int row in new[] { 0, 7, 49 })
+                foreach (int col in new[] { 0, 20, 49 })
+                    Assert.Equal(incomes[row] / (1.0 + returns[col]), z[row, col], 6);
+        }
+
+        [Fact]
+        public void InitialAnnualIncomeAndYearsUntilTheMoneyRunsOut()
+        {
+            FrontPage page = Start();
+            SetRegistered(page, "yes");
+            Type(page, "textBoxYearsUntillDeath2", "2", "textBoxYearsUntillRetirement2", "0", "textBoxInitialAnnualPensionIncome2", "0",
+                "textBoxRateOfInflation2", "0", "textBoxInvestmentReturn2", "5", "textBoxInitialPrincipal2", "1000");
+            // (1000 * 1.05 - c) * 1.05 = c gives c = 1102.5 / 2.05.
+            Assert.Equal(1102.5 / 2.05, double.Parse(ClickForMessage(page, "buttonCalculateInitialAnnualIncome").Split(' ').Last()), 6);
+
+            Type(page, "textBoxYearsUntillDeath3", "10", "textBoxYearsUntillRetirement3", "0", "textBoxInitialAnnualIncome3", "1000",
+                "textBoxInitialAnnualPensionIncome3", "0", "textBoxRateOfInflation3", "0", "textBoxInvestmentReturn3", "0", "textBoxInitialPrincipal3", "3500");
+            Assert.EndsWith("collected. 4 years (approximately)", ClickForMessage(page, "buttonCalculateYearsUntillMoneyRunsOut"));
+        }
+
+        [Fact]
+        public void AerOfTheInvestmentsGridAndTheYearlyAmountToSave()
+        {
+            FrontPage page = Start();
+            SetRegistered(page, "yes");
+            Get<DataGridView>(page, "dataGridViewInvestments").Rows.Add("2020", "100");
+            Type(page, "textBoxCurrentValue2", "110");
+            Assert.Equal(10.0, NumberBefore(ClickForMessage(page, "buttonCalculateAER"), "%"), 3);
+
+            // 100 saved at the start of the one year grows to 105 at 5%.
+            Type(page, "textBoxRedemptionValue", "105", "textBoxAER", "5", "textBoxTimePeriod", "1");
+            Assert.Equal("Yearly amount to save is 100", ClickForMessage(page, "buttonYearlyInvestment"));
+        }
+
+        [Fact]
+        public void FineDetailsAssessBondCouponsAndEquityDividends()
+        {
+            FrontPage page = Start();
+            Type(page, "comboBoxInvestmentDay", "1", "comboBoxInvestmentMonth", "January", "textBoxInvestmentYear", "2020", "textBoxInvestmentAmount", "100",
+                "comboBoxEndDay", "1", "comboBoxEndMonth", "January", "textBoxEndYear", "2022", "textBoxEndAmount", "100",
+                "comboBoxSecuritySelection", "Bond", "comboBoxAssessmentType", "AER",
+                "comboBoxCoupon1Day", "1", "comboBoxCoupon1Month", "July", "textBoxCoupon1Amount", "5");
+            // Coupons of 5 in July 2020 and July 2021 make 110 from 100 over 731 days.
+            Assert.Equal("Assessment (Annual equivalent rate) 4.87%", ClickForMessage(page, "buttonAER"));
+
+            Type(page, "textBoxEndYear", "2021", "comboBoxSecuritySelection", "Equity", "comboBoxAssessmentType", "SIR");
+            DataGridView dividends = Get<DataGridView>(page, "dataGridViewEquities");
+            dividends.Rows.Add("1", "June", "2020", "4");
+            dividends.Rows.Add("1", "December", "2020", "6");
+            // 10 of dividends on 100 over 366 days.
+            Assert.Equal("Assessment (Simple interest rate) 9.97%", ClickForMessage(page, "buttonAER"));
+        }
+
+        [Fact]
+        public void TheFourAnnuityCalculations()
+        {
+            FrontPage page = Start();
+            Type(page, "textBoxLevelQuote", "5", "comboBoxAnnuityType", "Level");
+            Assert.Equal("Level annuity pays out principal in 20 years", ClickForMessage(page, "buttonYearsToRecoupCapital"));
+
+            Type(page, "textBoxLevelQuote", "6", "textBoxEscalatorQuote", "4", "textBoxEscalator", "3");
+            Assert.Equal("The yearly payout of the two are the same after 13 years", ClickForMessage(page, "buttonTimeYearlyPayoutIsTheSame"));
+            Assert.Equal("The total payout of the escalator is greater than the level after 27 years", ClickForMessage(page, "buttonTimeTotalPayoutIsTheSame"));
+
+            Type(page, "comboBoxAnnuityType", "Escalator", "textBoxDurationOfAnnuity", "10");
+            Assert.Equal("Escalator pays out 45.86 in 10 years", ClickForMessage(page, "buttonAmountPaidBack"));
+        }
     }
 }

@@ -985,6 +985,107 @@ namespace AccountancySoftware
             }
         }
 
+        // This forgets the registration; FormClosing then forgets the saved data, as for any
+        // unregistered product, and the key to register is shown again as at start.
+
+        private void buttonUnRegister_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                productRegistered = "no";
+
+                string product_id = getProductID();
+                labelRegistrationKey.Text = "Key to register";
+                labelRegistrationKeyValue.Text = EncodeKey(product_id);
+
+                MessageBox.Show(rm.GetString("regProductUnregistered"));
+            }
+            catch (System.Exception excep)
+            {
+                MessageBox.Show(excep.Message);
+            }
+        }
+
+        // The rows of the language grid whose Selected box is ticked.
+
+        private List<DataGridViewRow> getToggledLanguageRows()
+        {
+            return dataGridViewWorkingLanguage.Rows.Cast<DataGridViewRow>().Where(row => Convert.ToBoolean(row.Cells[4].Value)).ToList();
+        }
+
+        // This makes the one language toggled in the language grid the working language of the
+        // application. FormClosing saves it and Load reads it back.
+
+        private void buttonLanguage_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                List<DataGridViewRow> toggled = getToggledLanguageRows();
+
+                if (toggled.Count == 0)
+                {
+                    MessageBox.Show(rm.GetString("languageARecordMustBeSelected"));
+                }
+                else if (toggled.Count > 1)
+                {
+                    MessageBox.Show(rm.GetString("languageMoreThanOneRecordSelected"));
+                }
+                else
+                {
+                    cultureName = toggled[0].Cells[2].Value.ToString().Trim();
+                    culture = new System.Globalization.CultureInfo(cultureName);
+                    nfi = culture.NumberFormat;
+                    languageSelected = "yes";
+
+                    setupResourceManager(culture);
+                    labelControlsOfFrontPageOfApplication();
+
+                    MessageBox.Show(string.Format(rm.GetString("languageLanguageSelected"), toggled[0].Cells[0].Value));
+                }
+            }
+            catch (System.Exception excep)
+            {
+                MessageBox.Show(string.Format(rm.GetString("languageProblemSettingWorkingLanguage"), excep.Message));
+            }
+        }
+
+        private void buttonAddLanguage_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                cultureNames clt = new cultureNames();
+                clt.Name = textBoxLanguage.Text.Trim();
+                clt.Country = textBoxCountryToAdd.Text.Trim();
+                clt.MSCultureCode = textBoxMSCountryCodeToAdd.Text.Trim();
+                clt.GoogleCultureCode = textBoxGoogleLanguageCode.Text.Trim();
+
+                addItemToDataGridView(clt, dataGridViewWorkingLanguage);
+
+                MessageBox.Show(rm.GetString("languageLanguageSuccessfullyAdded"));
+            }
+            catch (System.Exception excep)
+            {
+                MessageBox.Show(excep.Message);
+            }
+        }
+
+        private void buttonRemoveLanguage_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                foreach (DataGridViewRow row in getToggledLanguageRows())
+                {
+                    dataGridViewWorkingLanguage.Rows.Remove(row);
+                }
+
+                MessageBox.Show(rm.GetString("languageLanguageSuccessfullyRemoved"));
+            }
+            catch (System.Exception excep)
+            {
+                MessageBox.Show(excep.Message);
+            }
+        }
+
         // 5 October 2019.  This just sets the labels on the registration tab
 
         private void labelControlsOfRegisterTab(System.Resources.ResourceManager rm2)

@@ -929,9 +929,11 @@ namespace AccountancySoftware
             {
                 if (endYear == startYear)
                 {
-                    // In a single year only endMonth is returned, and the start-year count is
-                    // ignored.
-                    noMonthsBetweenTheTwo = noMonthsEndYear;
+                    // In a single year the months run from startMonth to endMonth, all of them
+                    // counted in the start year.
+                    noMonthsStartYear = endMonth - startMonth + 1;
+                    noMonthsEndYear = 0;
+                    noMonthsBetweenTheTwo = noMonthsStartYear;
                 }
                 else
                 {

@@ -22,7 +22,7 @@ namespace AccountancySoftware
 				{
 					// These messages are resource keys looked up through rm, so the text follows
 					// the current culture.
-					throw new Exception(rm.GetString("prinYearsUntillDeathMustBeGiven"));
+					throw new Exception(rm.GetString("prinYearsUntilDeathMustBeGiven"));
 				}
 				else
 				{
@@ -56,7 +56,7 @@ namespace AccountancySoftware
 				}
 				if (string.IsNullOrWhiteSpace(textBoxYearsUntillRetirement.Text))
 				{
-					throw new Exception(rm.GetString("prinProvideYearsUntillRetirement"));
+					throw new Exception(rm.GetString("prinProvideYearsUntilRetirement"));
 				}
 				else
 				{
@@ -64,7 +64,7 @@ namespace AccountancySoftware
 				}
 				if (string.IsNullOrWhiteSpace(textBoxInitialAnnualPensionIncome.Text))
 				{
-					throw new Exception(rm.GetString("prinProvideInitialAnnualPension"));
+					throw new Exception(rm.GetString("prinProvideInitialannualPensionIncome"));
 				}
 				else
 				{
@@ -138,9 +138,9 @@ namespace AccountancySoftware
 						V2[j] = tempSecond;
 						if (comboBoxPrincipalRequiredParameters.Text.Trim() == "InvestmentReturnAnnualIncome")
 						{
-							// In this mode the first axis feeds the income argument and the second
-							// feeds the return argument.
-							M[i, j] = calculatePrincipalRequired(yearsUntilDeath, yearsUntilRetirement, tempFirst, initialPension, inflation, tempSecond);
+							// In this mode the first axis is the investment return and the second
+							// the annual income.
+							M[i, j] = calculatePrincipalRequired(yearsUntilDeath, yearsUntilRetirement, tempSecond, initialPension, inflation, tempFirst);
 						}
 						else if (comboBoxPrincipalRequiredParameters.Text.Trim() == "InvestmentReturnYearsUntilDeath")
 						{
@@ -157,8 +157,9 @@ namespace AccountancySoftware
 				Graph surface = new Graph();
 				surface.AddTitle("Principal required");
 				// The graph draws from M, V1 and V2, so these must be filled before Plot is
-				// called.
-				surface.Plot(M, V1, V2, 50);
+				// called. A contour plot runs its x axis along the columns, so it is given M
+				// transposed, with V1 across and V2 up.
+				surface.Plot(M.Transpose(), V1, V2, 50);
 
 				if (comboBoxPrincipalRequiredParameters.Text == "InvestmentReturnAnnualIncome")
 				{

@@ -935,6 +935,7 @@ namespace AccountancySoftware
             this.buttonCalculateFinalPrincipal.TabIndex = 8;
             this.buttonCalculateFinalPrincipal.Text = "Calculate Final Principal";
             this.buttonCalculateFinalPrincipal.UseVisualStyleBackColor = true;
+            this.buttonCalculateFinalPrincipal.Click += new System.EventHandler(this.buttonCalculateFinalPrincipal_Click);
             // 
             // buttonCalculateSimpleAER
             // 
@@ -944,6 +945,7 @@ namespace AccountancySoftware
             this.buttonCalculateSimpleAER.TabIndex = 9;
             this.buttonCalculateSimpleAER.Text = "Calculate Simple AER";
             this.buttonCalculateSimpleAER.UseVisualStyleBackColor = true;
+            this.buttonCalculateSimpleAER.Click += new System.EventHandler(this.buttonCalculateSimpleAER_Click);
             // 
             // panelFixedAmountSavingRegime
             // 
@@ -2058,6 +2060,7 @@ namespace AccountancySoftware
             this.buttonUnRegister.TabIndex = 6;
             this.buttonUnRegister.Text = "Unregister";
             this.buttonUnRegister.UseVisualStyleBackColor = true;
+            this.buttonUnRegister.Click += new System.EventHandler(this.buttonUnRegister_Click);
             // 
             // tabPageLanguage
             // 
@@ -2094,6 +2097,7 @@ namespace AccountancySoftware
             this.buttonLanguage.TabIndex = 1;
             this.buttonLanguage.Text = "Select Language";
             this.buttonLanguage.UseVisualStyleBackColor = true;
+            this.buttonLanguage.Click += new System.EventHandler(this.buttonLanguage_Click);
             // 
             // panelAmendLanguageList
             // 
@@ -2185,6 +2189,7 @@ namespace AccountancySoftware
             this.buttonAddLanguage.TabIndex = 8;
             this.buttonAddLanguage.Text = "Add Language";
             this.buttonAddLanguage.UseVisualStyleBackColor = true;
+            this.buttonAddLanguage.Click += new System.EventHandler(this.buttonAddLanguage_Click);
             // 
             // buttonRemoveLanguage
             // 
@@ -2194,6 +2199,7 @@ namespace AccountancySoftware
             this.buttonRemoveLanguage.TabIndex = 9;
             this.buttonRemoveLanguage.Text = "Remove Language";
             this.buttonRemoveLanguage.UseVisualStyleBackColor = true;
+            this.buttonRemoveLanguage.Click += new System.EventHandler(this.buttonRemoveLanguage_Click);
             // 
             // Year
             // 

@@ -305,7 +305,7 @@ namespace AccountancySoftware {
                         // Each missing input throws, with a message taken from the resource
                         // manager. The catch below shows that message and stops before any
                         // calculation runs.
-                        message = rm.GetString("prinYearsUntillDeathMustBeGiven");
+                        message = rm.GetString("prinYearsUntilDeathMustBeGiven");
                         throw new Exception(message);
                     }
                     // Conversions use the current culture. A malformed number throws a
@@ -313,7 +313,7 @@ namespace AccountancySoftware {
                     int yearsUntilDeath = Convert.ToInt32(textBoxYearsUntillDeath.Text.Trim());
 
                     if (string.IsNullOrWhiteSpace(textBoxYearsUntillRetirement.Text)) {
-                        message = rm.GetString("prinProvideYearsUntillRetirement");
+                        message = rm.GetString("prinProvideYearsUntilRetirement");
                         throw new Exception(message);
                     }
                     int yearsUntilRetirement = Convert.ToInt32(textBoxYearsUntillRetirement.Text.Trim());
@@ -325,7 +325,7 @@ namespace AccountancySoftware {
                     double initialAnnualIncome = Convert.ToDouble(textBoxInitialAnnualIncome.Text.Trim());
 
                     if (string.IsNullOrWhiteSpace(textBoxInitialAnnualPensionIncome.Text)) {
-                        message = rm.GetString("prinProvideInitialAnnualPension");
+                        message = rm.GetString("prinProvideInitialannualPensionIncome");
                         throw new Exception(message);
                     }
                     double initialAnnualPensionIncome = Convert.ToDouble(textBoxInitialAnnualPensionIncome.Text.Trim());
@@ -403,17 +403,17 @@ namespace AccountancySoftware {
             try {
                 if (productRegistered == "yes") {
                     if (string.IsNullOrWhiteSpace(textBoxYearsUntillDeath2.Text)) {
-                        throw new Exception(rm.GetString("prinYearsUntillDeathMustBeGiven"));
+                        throw new Exception(rm.GetString("prinYearsUntilDeathMustBeGiven"));
                     }
                     int yearsUntilDeath = Convert.ToInt32(textBoxYearsUntillDeath2.Text.Trim());
 
                     if (string.IsNullOrWhiteSpace(textBoxYearsUntillRetirement2.Text)) {
-                        throw new Exception(rm.GetString("prinProvideYearsUntillRetirement"));
+                        throw new Exception(rm.GetString("prinProvideYearsUntilRetirement"));
                     }
                     int yearsUntilRetirement = Convert.ToInt32(textBoxYearsUntillRetirement2.Text.Trim());
 
                     if (string.IsNullOrWhiteSpace(textBoxInitialAnnualPensionIncome2.Text)) {
-                        throw new Exception(rm.GetString("prinProvideInitialAnnualPensionIncome"));
+                        throw new Exception(rm.GetString("prinProvideInitialannualPensionIncome"));
                     }
                     double initialAnnualPensionIncome = Convert.ToDouble(textBoxInitialAnnualPensionIncome2.Text.Trim());
 
@@ -656,6 +656,78 @@ namespace AccountancySoftware {
 
                     // The rate is a fraction, so it is scaled by 100 for display.
                     MessageBox.Show(rm.GetString("invRateOfReturn") + " " + (rate * 100.0).ToString() + "%");
+                }
+                else {
+                    MessageBox.Show(rm.GetString("regNecessaryToRegisterProduct"));
+                }
+            }
+            catch (Exception ex) {
+                MessageBox.Show(ex.Message);
+            }
+        }
+
+        //
+        // Reads the initial value and the time period shared by the final principal and the simple AER.
+        //
+        private void readInitialValueAndTimePeriod(out double initialValue, out double timePeriod) {
+            if (string.IsNullOrWhiteSpace(textBoxInitialValue.Text)) {
+                throw new Exception(rm.GetString("invInitialValueMustBeProvided"));
+            }
+            if (!double.TryParse(textBoxInitialValue.Text.Trim(), out initialValue) || initialValue <= 0.0) {
+                throw new Exception(rm.GetString("invSuitableInitialValueMustBeProvided"));
+            }
+            if (string.IsNullOrWhiteSpace(textBoxTimePeriod.Text) || !double.TryParse(textBoxTimePeriod.Text.Trim(), out timePeriod) || timePeriod <= 0.0) {
+                throw new Exception(rm.GetString("invTimePeriodMustBeProvided"));
+            }
+        }
+
+        private void buttonCalculateFinalPrincipal_Click(object sender, EventArgs e) {
+            try {
+                if (productRegistered == "yes") {
+                    double initialValue, timePeriod;
+                    readInitialValueAndTimePeriod(out initialValue, out timePeriod);
+
+                    if (string.IsNullOrWhiteSpace(textBoxInvestmentReturn4.Text)) {
+                        throw new Exception(rm.GetString("prinProvideInvestmentReturn"));
+                    }
+                    double investmentReturn = Convert.ToDouble(textBoxInvestmentReturn4.Text.Trim()) / 100.0;
+
+                    // The initial value compounds once a year at the investment return.
+                    double finalPrincipal = initialValue * Math.Pow(1.0 + investmentReturn, timePeriod);
+                    MessageBox.Show("Final principal is " + finalPrincipal.ToString());
+                }
+                else {
+                    MessageBox.Show(rm.GetString("regNecessaryToRegisterProduct"));
+                }
+            }
+            catch (Exception ex) {
+                MessageBox.Show(ex.Message);
+            }
+        }
+
+        private void buttonCalculateSimpleAER_Click(object sender, EventArgs e) {
+            try {
+                if (productRegistered == "yes") {
+                    double initialValue, timePeriod;
+                    readInitialValueAndTimePeriod(out initialValue, out timePeriod);
+
+                    if (string.IsNullOrWhiteSpace(textBoxRedemptionValue.Text)) {
+                        throw new Exception(rm.GetString("invCurrentValueMustBeProvided"));
+                    }
+                    double redemptionValue = Convert.ToDouble(textBoxRedemptionValue.Text.Trim());
+
+                    // The yearly rate that grows the initial value into the redemption value, as
+                    // the AER assessment of the fine details works it out; a fall gives a
+                    // negative rate.
+                    double rate;
+                    if (redemptionValue > initialValue) {
+                        rate = 100.0 * (Math.Exp((Math.Log(redemptionValue) - Math.Log(initialValue)) / timePeriod) - 1.0);
+                    }
+                    else {
+                        rate = -100.0 * (Math.Exp((Math.Log(initialValue) - Math.Log(redemptionValue)) / timePeriod) - 1.0);
+                    }
+                    rate = (int)(100.0 * rate) / 100.0;
+                    MessageBox.Show(rm.GetString("invRateOfReturn") + " " + rate.ToString() + "%");
                 }
                 else {
                     MessageBox.Show(rm.GetString("regNecessaryToRegisterProduct"));
