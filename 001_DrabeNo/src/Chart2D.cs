@@ -116,8 +116,8 @@ namespace DrabeNo
             TickLength = 5;
 
             Title = "My graph";
-            XLabel = "Row number";
-            YLabel = "Column number";
+            XLabel = "Column number";
+            YLabel = "Row number";
 
             m_Annotations = new List<Annotation>();
             m_Legends = new List<Legend>();
@@ -263,17 +263,17 @@ namespace DrabeNo
             SolidBrush brush = new SolidBrush(Color.White);
 
             double xc, yc;
-            // Cell height is the Y span over Ncols-1 steps, and cell width the X span over Nrows-1
-            // steps. Example: Y from 0 to 10 with 6 columns gives dY = 2.
-            double dY = (1.0 / (z.Ncols - 1)) * (Y[Y.Dim - 1] - Y[0]);
-            double dS = (1.0 / (z.Nrows - 1)) * (X[X.Dim - 1] - X[0]);
+            // The Nrows cells of a column share the Y span and the Ncols cells of a row the X
+            // span, so the cells fill the plot. Example: Y from 0 to 10 with 5 rows gives dY = 2.
+            double dY = (1.0 / z.Nrows) * (Y[Y.Dim - 1] - Y[0]);
+            double dS = (1.0 / z.Ncols) * (X[X.Dim - 1] - X[0]);
 
             // First and last cell indices covering the limits, truncated. Example: Y from 0 to 10,
-            // 6 columns and limits 2 to 8 give i1 = 1 (from 1.2) and i2 = 4 (from 4.8).
-            int i1 = (int)(z.Ncols * (m_ylims[0] - Y[0]) / (Y[Y.Dim - 1] - Y[0]));
-            int i2 = (int)(z.Ncols * (m_ylims[1] - Y[0]) / (Y[Y.Dim - 1] - Y[0]));
-            int j1 = (int)(z.Nrows * (m_xlims[0] - X[0]) / (X[X.Dim - 1] - X[0]));
-            int j2 = (int)(z.Nrows * (m_xlims[1] - X[0]) / (X[X.Dim - 1] - X[0]));
+            // 6 rows and limits 2 to 8 give i1 = 1 (from 1.2) and i2 = 4 (from 4.8).
+            int i1 = (int)(z.Nrows * (m_ylims[0] - Y[0]) / (Y[Y.Dim - 1] - Y[0]));
+            int i2 = (int)(z.Nrows * (m_ylims[1] - Y[0]) / (Y[Y.Dim - 1] - Y[0]));
+            int j1 = (int)(z.Ncols * (m_xlims[0] - X[0]) / (X[X.Dim - 1] - X[0]));
+            int j2 = (int)(z.Ncols * (m_xlims[1] - X[0]) / (X[X.Dim - 1] - X[0]));
 
             for (int i = i1; i < i2; i++)
             {
@@ -336,13 +336,13 @@ namespace DrabeNo
             SolidBrush brush = new SolidBrush(Color.White);
 
             double xc, yc;
-            double dY = (1.0 / (z.Ncols - 1)) * (Y[Y.Dim - 1] - Y[0]);
-            double dS = (1.0 / (z.Nrows - 1)) * (X[X.Dim - 1] - X[0]);
+            double dY = (1.0 / z.Nrows) * (Y[Y.Dim - 1] - Y[0]);
+            double dS = (1.0 / z.Ncols) * (X[X.Dim - 1] - X[0]);
 
-            int i1 = (int)(z.Ncols * (m_ylims[0] - Y[0]) / (Y[Y.Dim - 1] - Y[0]));
-            int i2 = (int)(z.Ncols * (m_ylims[1] - Y[0]) / (Y[Y.Dim - 1] - Y[0]));
-            int j1 = (int)(z.Nrows * (m_xlims[0] - X[0]) / (X[X.Dim - 1] - X[0]));
-            int j2 = (int)(z.Nrows * (m_xlims[1] - X[0]) / (X[X.Dim - 1] - X[0]));
+            int i1 = (int)(z.Nrows * (m_ylims[0] - Y[0]) / (Y[Y.Dim - 1] - Y[0]));
+            int i2 = (int)(z.Nrows * (m_ylims[1] - Y[0]) / (Y[Y.Dim - 1] - Y[0]));
+            int j1 = (int)(z.Ncols * (m_xlims[0] - X[0]) / (X[X.Dim - 1] - X[0]));
+            int j2 = (int)(z.Ncols * (m_xlims[1] - X[0]) / (X[X.Dim - 1] - X[0]));
 
             for (int i = i1; i < i2; i++)
             {
@@ -1343,11 +1343,10 @@ namespace DrabeNo
         {
             var g = e.Graphics;
 
-            // Clear gives one blank paint and resets itself, so the next paint draws normally.
+            // Clear keeps the chart blank; a new plot makes a new chart.
             if (Clear)
             {
                 g.Clear(Color.White);
-                Clear = false;
             }
             else
             {

@@ -361,8 +361,8 @@ namespace DrabeNo
             this.Controls.Remove(chart2D1);
             chart2D1 = new Chart2D();
             chart2D1.Title = "Contour plot of matrix";
-            chart2D1.XLabel = "Row number";
-            chart2D1.YLabel = "Column number";
+            chart2D1.XLabel = "Column number";
+            chart2D1.YLabel = "Row number";
             chart2D1.ChartType = ChartTypeEnum.Contour;
             chart2D1.ColorBar = true;
             chart2D1.NumberOfContours = Nc_index;
@@ -371,7 +371,9 @@ namespace DrabeNo
             chart2D1.AddXAxisLimits(0, z.Ncols - 1);
             chart2D1.AddYAxisLimits(0, z.Nrows - 1);
             chart2D1.AddMatrixToPlot(z);
+            ApplyStoredSettings();
             this.Controls.Add(chart2D1);
+            chart2D1.BringToFront();
             matrix_chart.Visible = false;
             chart2D1.Invalidate();
         }
@@ -405,8 +407,8 @@ namespace DrabeNo
             this.Controls.Remove(chart2D1);
             chart2D1 = new Chart2D();
             chart2D1.Title = "Contour plot of matrix";
-            chart2D1.XLabel = "Row number";
-            chart2D1.YLabel = "Column number";
+            chart2D1.XLabel = "Column number";
+            chart2D1.YLabel = "Row number";
             chart2D1.ChartType = ChartTypeEnum.Contour;
             chart2D1.ColorBar = true;
             chart2D1.NumberOfContours = v.Dim;
@@ -417,7 +419,9 @@ namespace DrabeNo
             chart2D1.AddMatrixToPlot(z);
             chart2D1.LevelsProvided = true;
             chart2D1.AddLevelsData(v);
+            ApplyStoredSettings();
             this.Controls.Add(chart2D1);
+            chart2D1.BringToFront();
             matrix_chart.Visible = false;
             chart2D1.Invalidate();
         }
@@ -438,8 +442,8 @@ namespace DrabeNo
             this.Controls.Remove(chart2D1);
             chart2D1 = new Chart2D();
             chart2D1.Title = "Contour plot of matrix";
-            chart2D1.XLabel = "Row number";
-            chart2D1.YLabel = "Column number";
+            chart2D1.XLabel = "Column number";
+            chart2D1.YLabel = "Row number";
             chart2D1.ChartType = ChartTypeEnum.ContourXY;
             chart2D1.ColorBar = true;
             chart2D1.NumberOfContours = 7;
@@ -450,7 +454,9 @@ namespace DrabeNo
             chart2D1.AddXData(x);
             chart2D1.AddYData(y);
             chart2D1.AddMatrixToPlot(z);
+            ApplyStoredSettings();
             this.Controls.Add(chart2D1);
+            chart2D1.BringToFront();
             matrix_chart.Visible = false;
             chart2D1.Invalidate();
         }
@@ -468,8 +474,8 @@ namespace DrabeNo
             this.Controls.Remove(chart2D1);
             chart2D1 = new Chart2D();
             chart2D1.Title = "Contour plot of matrix";
-            chart2D1.XLabel = "Row number";
-            chart2D1.YLabel = "Column number";
+            chart2D1.XLabel = "Column number";
+            chart2D1.YLabel = "Row number";
             chart2D1.ChartType = ChartTypeEnum.ContourXY;
             chart2D1.ColorBar = true;
             chart2D1.NumberOfContours = v.Dim;
@@ -482,7 +488,9 @@ namespace DrabeNo
             chart2D1.AddMatrixToPlot(z);
             chart2D1.LevelsProvided = true;
             chart2D1.AddLevelsData(v);
+            ApplyStoredSettings();
             this.Controls.Add(chart2D1);
+            chart2D1.BringToFront();
             matrix_chart.Visible = false;
             chart2D1.Invalidate();
         }
@@ -500,8 +508,8 @@ namespace DrabeNo
             this.Controls.Remove(chart2D1);
             chart2D1 = new Chart2D();
             chart2D1.Title = "Contour plot of matrix";
-            chart2D1.XLabel = "Row number";
-            chart2D1.YLabel = "Column number";
+            chart2D1.XLabel = "Column number";
+            chart2D1.YLabel = "Row number";
             chart2D1.ChartType = ChartTypeEnum.ContourXY;
             chart2D1.ColorBar = true;
             chart2D1.NumberOfContours = nc;
@@ -512,7 +520,9 @@ namespace DrabeNo
             chart2D1.AddXData(x);
             chart2D1.AddYData(y);
             chart2D1.AddMatrixToPlot(z);
+            ApplyStoredSettings();
             this.Controls.Add(chart2D1);
+            chart2D1.BringToFront();
             matrix_chart.Visible = false;
             chart2D1.Invalidate();
         }
@@ -545,8 +555,8 @@ namespace DrabeNo
             this.Controls.Remove(chart2D1);
             chart2D1 = new Chart2D();
             chart2D1.Title = "Contour plot of matrix";
-            chart2D1.XLabel = "Row number";
-            chart2D1.YLabel = "Column number";
+            chart2D1.XLabel = "Column number";
+            chart2D1.YLabel = "Row number";
             chart2D1.ChartType = ChartTypeEnum.Contour;
             chart2D1.ColorBar = true;
             chart2D1.NumberOfContours = nc;
@@ -556,7 +566,9 @@ namespace DrabeNo
             chart2D1.AddYAxisLimits(0, z.Nrows - 1);
             chart2D1.AddMatrixToPlot(z);
             chart2D1.Style = style;
+            ApplyStoredSettings();
             this.Controls.Add(chart2D1);
+            chart2D1.BringToFront();
             matrix_chart.Visible = false;
             chart2D1.Invalidate();
         }
@@ -587,8 +599,11 @@ namespace DrabeNo
             chart2D1.AddXAxisLimits(hist.Min, hist.Max);
             // The y axis spans 0 to the largest bin count.
             chart2D1.AddYAxisLimits(0, freq.Max);
+            SetHistogramLimits(hist, freq);
             chart2D1.AddHistogramVectors(bins, freq);
+            ApplyStoredSettings();
             this.Controls.Add(chart2D1);
+            chart2D1.BringToFront();
             matrix_chart.Visible = false;
             chart2D1.Invalidate();
         }
@@ -614,8 +629,11 @@ namespace DrabeNo
             chart2D1.NumberOfDecimalPlaces = 2;
             chart2D1.AddXAxisLimits(hist.Min, hist.Max);
             chart2D1.AddYAxisLimits(0, freq.Max);
+            SetHistogramLimits(hist, freq);
             chart2D1.AddHistogramVectors(bins, freq);
+            ApplyStoredSettings();
             this.Controls.Add(chart2D1);
+            chart2D1.BringToFront();
             matrix_chart.Visible = false;
             chart2D1.Invalidate();
         }
@@ -642,8 +660,11 @@ namespace DrabeNo
             chart2D1.NumberOfDecimalPlaces = 2;
             chart2D1.AddXAxisLimits(hist.Min, hist.Max);
             chart2D1.AddYAxisLimits(0, freq.Max);
+            SetHistogramLimits(hist, freq);
             chart2D1.AddHistogramVectors(bins, freq);
+            ApplyStoredSettings();
             this.Controls.Add(chart2D1);
+            chart2D1.BringToFront();
             matrix_chart.Visible = false;
             chart2D1.Invalidate();
         }
@@ -669,12 +690,12 @@ namespace DrabeNo
             {
                 int n = 0;
                 bool exit_loop = false;
-                // A value goes to the first bin whose value is at least as large, so bins must be
-                // ascending. With bins 0, 2, 4, 6, 8, a value of 3 lands in index 2 and 0 lands in
-                // index 0.
+                // Each bin value is a left edge, so a value goes to the bin before the first edge
+                // above it, and bins must be ascending. With bins 0, 2, 4, 6, 8, a value of 3 lands
+                // in index 1 and 0 lands in index 0.
                 do
                 {
-                    if (bins[n] >= hist[i])
+                    if (bins[n] > hist[i])
                     {
                         exit_loop = true;
                     }
@@ -687,9 +708,9 @@ namespace DrabeNo
                         }
                     }
                 } while (!exit_loop);
-                // Values above the last bin, such as Max 10 in the example, are added to the last
-                // bin.
-                if (n == Nc_index) { n--; }
+                // Values from the last edge up, such as Max 10 in the example, are added to the
+                // last bin, and values below the first edge to the first.
+                if (n > 0) { n--; }
                 freq[n]++;
             }
         }
@@ -1034,6 +1055,31 @@ namespace DrabeNo
 
 
         /// <summary>
+        /// The limits of a histogram, for the resize dialog: the data's range across and 0 to the
+        /// largest count up.
+        /// </summary>
+        void SetHistogramLimits(Vector hist, Vector freq)
+        {
+            m_xlims[0] = hist.Min;
+            m_xlims[1] = hist.Max;
+            m_ylims[0] = 0;
+            m_ylims[1] = freq.Max;
+        }
+
+        /// <summary>
+        /// A new chart2D1 takes the title, labels and intervals set before it was made. The
+        /// intervals are applied after its limits, from which they count the ticks.
+        /// </summary>
+        void ApplyStoredSettings()
+        {
+            if (m_title != null) chart2D1.Title = m_title;
+            if (m_xlabel != null) chart2D1.XLabel = m_xlabel;
+            if (m_ylabel != null) chart2D1.YLabel = m_ylabel;
+            if (m_xinterval > 0) chart2D1.XInterval = m_xinterval;
+            if (m_yinterval > 0) chart2D1.YInterval = m_yinterval;
+        }
+
+        /// <summary>
         /// Takes the first and last entries as the range, so X and Y must be non-empty.
         /// </summary>
         void AddLimits(Vector X, Vector Y)
@@ -1234,6 +1280,7 @@ namespace DrabeNo
             else
             {
                 chart2D1.XLabel = xLabel;
+                chart2D1.Invalidate();
             }
             m_xlabel = xLabel;
         }
@@ -1246,6 +1293,7 @@ namespace DrabeNo
             else
             {
                 chart2D1.YLabel = yLabel;
+                chart2D1.Invalidate();
             }
             m_ylabel = yLabel;
         }
@@ -1265,6 +1313,7 @@ namespace DrabeNo
                 m_xlims[0] = left;
                 m_xlims[1] = right;
                 chart2D1.AddXAxisLimits(left, right);
+                chart2D1.Invalidate();
             }
         }
         public void AddYLimits(double bottom, double top)
@@ -1279,6 +1328,7 @@ namespace DrabeNo
                 m_ylims[0] = bottom;
                 m_ylims[1] = top;
                 chart2D1.AddYAxisLimits(bottom, top);
+                chart2D1.Invalidate();
             }
         }
         public void AddXInterval(double interval)
@@ -1290,6 +1340,7 @@ namespace DrabeNo
             else
             {
                 chart2D1.XInterval = interval;
+                chart2D1.Invalidate();
             }
             m_xinterval = interval;
         }
@@ -1302,6 +1353,7 @@ namespace DrabeNo
             else
             {
                 chart2D1.YInterval = interval;
+                chart2D1.Invalidate();
             }
             m_yinterval = interval;
         }
@@ -1336,12 +1388,19 @@ namespace DrabeNo
                 {
                     chart2D1.Fill = false;
                 }
+                chart2D1.Invalidate();
             }
         }
         public void AddLegend(string legend)
         {
+            // chart2D1 draws its own list of legends.
+            if (!matrix_chart.Visible)
+            {
+                chart2D1.Legends.Add(new Legend(legend));
+                chart2D1.Invalidate();
+            }
             // Calls beyond the number of series are ignored.
-            if (no_legends_assigned < matrix_chart.Series.Count)
+            else if (no_legends_assigned < matrix_chart.Series.Count)
             {
                 matrix_chart.Series[no_legends_assigned].IsVisibleInLegend = true;
                 matrix_chart.Series[no_legends_assigned].LegendText = legend;
@@ -1368,6 +1427,7 @@ namespace DrabeNo
             {             
                 Annotation my_annotation = new Annotation(x, y, text);
                 chart2D1.Annotations.Add(my_annotation);
+                chart2D1.Invalidate();
             }
         }
         private void printToolStripMenuItem_Click(object sender, EventArgs e)
