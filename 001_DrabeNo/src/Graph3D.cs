@@ -7,7 +7,7 @@ namespace DrabeNo
     /// Each Plot hands its vectors to the form, which replaces the previously plotted data rather
     /// than adding to it.
     /// </summary>
-    public class Graph3D
+    public class Graph3D : IDisposable
     {
         private Graph3DForm m_graph;
         public Graph3D()

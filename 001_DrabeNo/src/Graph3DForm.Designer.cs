@@ -88,12 +88,14 @@ namespace DrabeNo
             this.printToolStripMenuItem.Name = "printToolStripMenuItem";
             this.printToolStripMenuItem.Size = new System.Drawing.Size(51, 24);
             this.printToolStripMenuItem.Text = "Print";
+            this.printToolStripMenuItem.Click += new System.EventHandler(this.printToolStripMenuItem_Click);
             // 
             // saveAsToolStripMenuItem
             // 
             this.saveAsToolStripMenuItem.Name = "saveAsToolStripMenuItem";
             this.saveAsToolStripMenuItem.Size = new System.Drawing.Size(68, 24);
             this.saveAsToolStripMenuItem.Text = "SaveAs";
+            this.saveAsToolStripMenuItem.Click += new System.EventHandler(this.saveAsToolStripMenuItem_Click);
             // 
             // AzimuthPanel
             // 
@@ -150,6 +152,7 @@ namespace DrabeNo
             // 
             // AzimuthScrollBar
             // 
+            this.AzimuthScrollBar.LargeChange = 1;
             this.AzimuthScrollBar.Location = new System.Drawing.Point(45, 24);
             this.AzimuthScrollBar.Maximum = 180;
             this.AzimuthScrollBar.Minimum = -180;
@@ -214,6 +217,7 @@ namespace DrabeNo
             // 
             // ElevationScrollBar
             // 
+            this.ElevationScrollBar.LargeChange = 1;
             this.ElevationScrollBar.Location = new System.Drawing.Point(45, 22);
             this.ElevationScrollBar.Maximum = 90;
             this.ElevationScrollBar.Name = "ElevationScrollBar";

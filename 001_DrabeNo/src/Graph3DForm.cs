@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
+using System.Drawing.Printing;
 
 namespace DrabeNo
 {
@@ -39,8 +40,62 @@ namespace DrabeNo
         /// </summary>
         public void Clear()
         {
+            // Nothing is drawn again until the next Plot.
+            chart3D1.m_plot = false;
             chart3D1.Invalidate();
             chart3D1.Update();
+        }
+
+        /// <summary>
+        /// Prints chart3D1 scaled into the page margins, keeping its shape.
+        /// </summary>
+        private void printDocument1_PrintPage(Object sender, PrintPageEventArgs e)
+        {
+            Bitmap bmp = new Bitmap(chart3D1.Width, chart3D1.Height);
+            chart3D1.DrawToBitmap(bmp, new Rectangle(0, 0, bmp.Width, bmp.Height));
+            double scale = Math.Min((double)e.MarginBounds.Width / bmp.Width, (double)e.MarginBounds.Height / bmp.Height);
+            e.Graphics.DrawImage(bmp, e.MarginBounds.X, e.MarginBounds.Y, (float)(scale * bmp.Width), (float)(scale * bmp.Height));
+        }
+
+        private void printToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            PrintDocument printDocument1 = new PrintDocument();
+            printDocument1.PrintPage += new PrintPageEventHandler(this.printDocument1_PrintPage);
+            PrintDialog printDialog1 = new PrintDialog();
+            printDialog1.Document = printDocument1;
+            if (printDialog1.ShowDialog() == DialogResult.OK)
+            {
+                printDocument1.Print();
+            }
+        }
+
+        /// <summary>
+        /// The format follows the text after the last dot, as in GraphForm; an unlisted suffix is
+        /// saved as JPEG.
+        /// </summary>
+        private void saveAsToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            SaveFileDialog saveFileDialog1 = new SaveFileDialog();
+            saveFileDialog1.Filter = "PNG files (*.png) | *.png | JPEG files (*.jpeg) | *.jpeg | Tiff files (*.tiff) | *.tiff | Giff files (*.gif) | *.gif | EMF files (*.emf) | *.emf | BMP files (*.bmp) | *.bmp";
+            if (saveFileDialog1.ShowDialog() == DialogResult.OK)
+            {
+                string file_og = saveFileDialog1.FileName;
+                string suffix = file_og.Substring(file_og.LastIndexOf(".") + 1).Trim();
+                System.Drawing.Imaging.ImageFormat format;
+                switch (suffix)
+                {
+                    case "png": format = System.Drawing.Imaging.ImageFormat.Png; break;
+                    case "tiff": format = System.Drawing.Imaging.ImageFormat.Tiff; break;
+                    case "bmp": format = System.Drawing.Imaging.ImageFormat.Bmp; break;
+                    case "gif": format = System.Drawing.Imaging.ImageFormat.Gif; break;
+                    case "emf": format = System.Drawing.Imaging.ImageFormat.Emf; break;
+                    default: format = System.Drawing.Imaging.ImageFormat.Jpeg; break;
+                }
+                // DrawToBitmap renders chart3D1 at its current on-screen size.
+                Bitmap bmp = new Bitmap(chart3D1.Width, chart3D1.Height);
+                chart3D1.DrawToBitmap(bmp, new Rectangle(0, 0, bmp.Width, bmp.Height));
+                bmp.Save(file_og, format);
+            }
         }
 
 
@@ -125,20 +180,21 @@ namespace DrabeNo
         public void SetBackgroundColour(Color backgroundColour)
         {
             chart3D1.SetBackgroundColour(backgroundColour);
+            chart3D1.Invalidate();
         }
         public bool drawGrid
         {
-            set { m_drawGrid = value; chart3D1.drawGrid = value; }
+            set { m_drawGrid = value; chart3D1.drawGrid = value; chart3D1.Invalidate(); }
             get { return m_drawGrid; }
         }
         public bool drawAxes
         {
-            set { m_drawAxes = value; chart3D1.drawAxes = value; }
+            set { m_drawAxes = value; chart3D1.drawAxes = value; chart3D1.Invalidate(); }
             get { return m_drawAxes; }
         }
         public int numberOfTicks
         {
-            set { m_numberOfTicks = value; chart3D1.numberOfTicks = value; }
+            set { m_numberOfTicks = value; chart3D1.numberOfTicks = value; chart3D1.Invalidate(); }
             get { return m_numberOfTicks; }
         }
 

@@ -3462,12 +3462,15 @@ namespace DrabeNo
 		}
 
 		/// <summary>
-		/// Writes the gradients of the hidden-layer network into m_grad1F and m_grad2F instead of
-		/// returning them, and leaves the augmented hidden output in W1Ptansig. Both gradient
-		/// fields must already have the shapes of weights1 and weights2.
+		/// Puts the gradients of the hidden-layer network in new matrices m_grad1F and m_grad2F,
+		/// shaped as weights1 and weights2, instead of returning them, and leaves the augmented
+		/// hidden output in W1Ptansig. Being new, they leave alone the earlier gradients that
+		/// trainHL keeps for its conjugate directions.
 		/// </summary>
 		public void Calculate_softmax_gradients_function(Matrix weights1, Matrix weights2, Matrix inputs, Matrix targets)
 		{
+			m_grad1F = new Matrix(weights1.Nrows, weights1.Ncols);
+			m_grad2F = new Matrix(weights2.Nrows, weights2.Ncols);
 			Matrix mat = new Matrix(targets.Nrows, targets.Ncols);
 			Matrix mat1 = new Matrix(targets.Nrows, targets.Ncols);
 			Matrix mat2 = new Matrix(targets.Nrows, targets.Ncols);

@@ -74,8 +74,10 @@ namespace DrabeNo
             m_xlimsprovided = false;
             m_ylimsprovided = false;
 
-            // Register the resizing event.
+            // Register the resizing event, and stop playback when the window closes.
             this.Resize += new EventHandler(VideoForm_Resize);
+            this.FormClosing += new FormClosingEventHandler(VideoForm_OnClosing);
+            this.FormClosed += new FormClosedEventHandler(VideoForm_Unload);
 
             // store the original size of the form in an array
             this.CW = this.Width;
@@ -122,8 +124,9 @@ namespace DrabeNo
                 m_vectorsToPlay.Add(vectorSeries[i]);
             }
 
-            // Store the time vector locally.
+            // Store the time vector locally, and play it from its start.
             m_timeToPlay = t;
+            m_iloop = 0;
 
             // The window is the last time value rounded to an integer and capped at 20. A final
             // time of 12.5 gives 12, since Convert.ToInt32 rounds halves to even.
@@ -157,8 +160,9 @@ namespace DrabeNo
                 m_matricesToPlay.Add(matrixSeries[i]);
             }
 
-            // Store the time vector locally.
+            // Store the time vector locally, and play it from its start.
             m_timeToPlay = t;
+            m_iloop = 0;
 
             if (t[t.Dim - 1] < 20)
             {
@@ -219,6 +223,11 @@ namespace DrabeNo
                 m_realTimeSeries[index].ChartType = SeriesChartType.Line;
                 // Make sure they are in the legends.
                 m_realTimeSeries[index].IsVisibleInLegend = true;
+                // Legends given to AddLegend are applied by index, as in AddRealTimePoint.
+                if (m_legends.Count > index)
+                {
+                    m_realTimeSeries[index].LegendText = m_legends[index];
+                }
             }
 
             // Add the points to the series.
@@ -344,6 +353,10 @@ namespace DrabeNo
                 videoChart.Series.Add(m_realTimeSeries[index]);
                 // Make sure they are in the legends.
                 m_realTimeSeries[index].IsVisibleInLegend = true;
+                if (m_legends.Count > index)
+                {
+                    m_realTimeSeries[index].LegendText = m_legends[index];
+                }
             }
 
             // Add the points to the series.
@@ -633,12 +646,12 @@ namespace DrabeNo
 
 
 
-                // Add it to the chart.
-                videoChart.Series.Add(m_realTimeSeries[m_realTimeSeriesIndices[m_readIndex]]);
+                // Add it to the chart; the series is the one at the read place in the queue.
+                videoChart.Series.Add(m_realTimeSeries[m_readIndex]);
                 // Set the series type.
-                m_realTimeSeries[m_realTimeSeriesIndices[m_readIndex]].ChartType = SeriesChartType.Line;
+                m_realTimeSeries[m_readIndex].ChartType = SeriesChartType.Line;
                 // Make sure they are in the legends.
-                m_realTimeSeries[m_realTimeSeriesIndices[m_readIndex]].IsVisibleInLegend = true;
+                m_realTimeSeries[m_readIndex].IsVisibleInLegend = true;
 
 
 
@@ -649,7 +662,8 @@ namespace DrabeNo
                 max_x = -1e12;
                 min_x = 1e12;
 
-                for (int i = m_indexOfCurrentSeriesStart; i < m_readIndex; i++)
+                // The frame runs from its first series up to the one just added.
+                for (int i = m_indexOfCurrentSeriesStart; i <= m_readIndex; i++)
                 {
                     for (int j = 0; j < m_realTimeSeries[i].Points.Count; j++)
                     {
@@ -790,7 +804,8 @@ namespace DrabeNo
                     for (int j = 0; j < m_realTimeSeries.Count; j++)
                     {
 
-                        for (int i = m_istart; i < m_iend; i++)
+                        // Every point shown, the newest included.
+                        for (int i = m_istart; i < m_realTimeSeries[j].Points.Count; i++)
                         {
                             if (m_realTimeSeries[j].Points[i].YValues[0] > max_y)
                             {
@@ -1014,13 +1029,16 @@ namespace DrabeNo
                         int width = 4 * (videoChart.Width / 4);
                         data = new byte[(height) * (width)];
                         // Each frame is scaled to its own maximum, which must be positive. The
-                        // grey mapping is the same as in AddRealTimeMatrix.
+                        // grey mapping, and the cell each pixel takes by the frame's own size, are
+                        // the same as in AddRealTimeMatrix.
                         double max = m[m_iloop].Max;
+                        int height0 = m[m_iloop].Nrows;
+                        int width0 = m[m_iloop].Ncols;
                         for (int i = 0; i < height; i++)
                         {
                             for (int j = 0; j < width; j++)
                             {
-                                data[i * width + j] = Convert.ToByte(m_contrast + (255 - m_contrast) * m[m_iloop][i * 127 / height, j * 127 / width] / max);
+                                data[i * width + j] = Convert.ToByte(m_contrast + (255 - m_contrast) * m[m_iloop][i * height0 / height, j * width0 / width] / max);
                             }
                         }
 

@@ -1,0 +1,141 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using System.Windows.Forms.DataVisualization.Charting;
+using DrabeNo;
+using Xunit;
+
+namespace DrabeNo.Tests
+{
+    /// <summary>
+    /// Graph3D's plot and menu, and Video's replays and live series.
+    /// </summary>
+    public class Graph3DVideoTests
+    {
+        private static Vector V(params double[] values)
+        {
+            Vector v = new Vector(values.Length);
+            for (int i = 0; i < values.Length; i++) v[i] = values[i];
+            return v;
+        }
+
+        private static bool HasRed(Bitmap picture)
+        {
+            for (int x = 0; x < picture.Width; x += 2)
+                for (int y = 0; y < picture.Height; y += 2)
+                {
+                    Color c = picture.GetPixel(x, y);
+                    if (c.R > 200 && c.G < 60 && c.B < 60) return true;
+                }
+            return false;
+        }
+
+        [Fact]
+        public void Graph3DSavesItsPlotAndClsLeavesNoPoints()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".png");
+            using (Graph3D graph = new Graph3D())
+            {
+                graph.Plot(V(0, 1, 2, 3), V(0, 2, 1, 3), V(1, 0, 3, 2), Color.Red);
+                Ui.Pump();
+                Graph3DForm form = Ui.OpenForm<Graph3DForm>();
+                ToolStripItem saveAs = Ui.Find<MenuStrip>(form, "menuStrip1").Items.Cast<ToolStripItem>().Single(i => i.Text == "SaveAs");
+                Ui.Modal(() => saveAs.PerformClick(), dialog => Ui.ChooseFile(dialog, file));
+                using (Bitmap saved = new Bitmap(file))
+                    Assert.True(HasRed(saved));
+
+                graph.Cls();
+                Chart3D chart = Ui.Find<SplitContainer>(form, "splitContainer1").Panel1.Controls.OfType<Chart3D>().Single();
+                using (Bitmap picture = new Bitmap(chart.Width, chart.Height))
+                {
+                    chart.DrawToBitmap(picture, new Rectangle(0, 0, picture.Width, picture.Height));
+                    Assert.False(HasRed(picture));
+                }
+            }
+            File.Delete(file);
+        }
+
+        [Fact]
+        public void VideoReplaysASeriesTwiceInARow()
+        {
+            using (Video video = new Video())
+            {
+                video.AddSeries(V(1, 2, 3));
+                video.PlayVideo(V(0, 0.6, 1.2));
+                video.PlayVideo(V(0, 0.6, 1.2));
+                Series shown = Ui.Find<Chart>(Ui.OpenForm<VideoForm>(), "videoChart").Series.First();
+                Assert.Equal(3.0, shown.Points.Last().YValues[0]);
+            }
+        }
+
+        [Fact]
+        public void VideoReplaysSmallMatrices()
+        {
+            using (Video video = new Video())
+            {
+                for (int k = 0; k < 3; k++)
+                {
+                    Matrix frame = new Matrix(16, 16);
+                    for (int i = 0; i < 16; i++)
+                        for (int j = 0; j < 16; j++)
+                            frame[i, j] = i + j + k;
+                    video.AddMatrix(frame);
+                }
+                video.PlayMatrixVideo(V(0, 0.01, 0.02));
+                Assert.Equal(67, Ui.OpenForm<VideoForm>().barProgress.Value);
+            }
+        }
+
+        [Fact]
+        public void LiveSeriesCarryTheirLegendAndTheQueueShowsTheLatestFrame()
+        {
+            using (Video video = new Video())
+            {
+                video.AddLegend("Speed");
+                video.AddRealTimeSeries(0, V(0, 1, 2), V(3, 4, 5));
+                Chart chart = Ui.Find<Chart>(Ui.OpenForm<VideoForm>(), "videoChart");
+                Assert.Equal("Speed", chart.Series.Single().LegendText);
+            }
+            using (Video video = new Video())
+            {
+                video.AddRealTimeSeries2(0, V(0, 1, 2), V(1, 2, 3));
+                video.AddRealTimeSeries2(0, V(0, 1, 2), V(10, 20, 30));
+                Chart chart = Ui.Find<Chart>(Ui.OpenForm<VideoForm>(), "videoChart");
+                Assert.Equal(new[] { 10.0, 20, 30 }, chart.Series.Single().Points.Select(p => p.YValues[0]));
+                Assert.Equal(10.0, chart.ChartAreas[0].AxisY.Minimum);
+                Assert.Equal(30.0, chart.ChartAreas[0].AxisY.Maximum, 9);
+            }
+        }
+
+        [Fact]
+        public void ALivePointWidensTheAxesAtOnce()
+        {
+            using (Video video = new Video())
+            {
+                video.AddRealTimePoint(0, 1.0, 0.0);
+                video.AddRealTimePoint(0, 5.0, 1.0);
+                Chart chart = Ui.Find<Chart>(Ui.OpenForm<VideoForm>(), "videoChart");
+                Assert.Equal(5.0, chart.ChartAreas[0].AxisY.Maximum, 9);
+                Assert.Equal(1.0, chart.ChartAreas[0].AxisX.Maximum, 9);
+            }
+        }
+
+        [Fact]
+        public void ClosingTheWindowStopsAReplay()
+        {
+            Video video = new Video();
+            VideoForm form = Ui.OpenForm<VideoForm>();
+            System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 300 };
+            closer.Tick += (sender, e) => { closer.Stop(); form.Close(); };
+            closer.Start();
+            video.AddSeries(V(1, 2, 3, 4, 5, 6, 7, 8, 9, 10));
+            DateTime start = DateTime.Now;
+            video.PlayVideo(V(0, 0.2, 0.4, 0.6, 0.8, 1.0, 1.2, 1.4, 1.6, 1.8));
+            // The replay would take 1.8 s; it ends soon after the window closes.
+            Assert.True((DateTime.Now - start).TotalSeconds < 1.2);
+            Assert.True(form.IsDisposed || !form.Visible);
+        }
+    }
+}
