@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using DrabeNo;
 using Xunit;
 
@@ -187,6 +188,77 @@ namespace DrabeNo.Tests
             ComplexVector back = f.Ifft();
             Assert.Equal(3.0, back[2].Real, 9);
             Assert.Equal(0.0, back[2].Imaginary, 9);
+        }
+
+        private static void AssertSame(Matrix expected, Matrix actual)
+        {
+            for (int i = 0; i < expected.Nrows; i++)
+                for (int j = 0; j < expected.Ncols; j++)
+                    Assert.Equal(expected[i, j], actual[i, j], 9);
+        }
+
+        [Fact]
+        public void QrLuHessenbergAndSchurReassembleTheMatrix()
+        {
+            Matrix a = new Matrix("[4 3 2;2 1 3;3 2 1]");
+            Matrix q = new Matrix(3, 3), r = new Matrix(3, 3);
+            a.QRDecomposition(q, r);
+            AssertSame(a, q * r);
+            Assert.Equal(0.0, r[2, 0], 9);
+
+            Matrix l = new Matrix(3, 3), u = new Matrix(3, 3), p = new Matrix(3, 3);
+            a.LUDecomposition(l, u, p);
+            AssertSame(p * a, l * u);
+            Assert.Equal(0.0, u[1, 0], 9);
+
+            Matrix h = new Matrix(a);
+            Matrix hq = Matrix.Identity(3);
+            h.HessenbergReduction(hq);
+            Assert.True(h.IsHessenberg());
+
+            Matrix s = new Matrix("[2 1 0;1 3 1;0 1 4]");
+            Matrix sq = Matrix.Identity(3), t = new Matrix(3, 3);
+            Assert.Equal(1, s.RealSchurDecomposition(sq, t));
+            AssertSame(s, sq * t * sq.Transpose());
+        }
+
+        [Fact]
+        public void StatisticsConvolutionPolynomialAndBezier()
+        {
+            Vector v = V(2, 4, 4, 4, 5, 5, 7, 9);
+            Assert.Equal(5.0, v.Mean, 12);
+            Vector convolution = V(1, 2, 3).Convolution(V(0, 1, 0.5));
+            Assert.Equal(new[] { 0.0, 1, 2.5, 4, 1.5 }, Enumerable.Range(0, 5).Select(i => convolution[i]));
+            // 1 + 2x + 3x^2 at 2.
+            Assert.Equal(17.0, V(1, 2, 3).Polynomial(2.0), 12);
+            // A quadratic Bezier curve from (0,0,0) through (1,2,0) to (2,0,0) is at (1,1,0) halfway.
+            Vector mid = new Matrix("[0 0 0;1 2 0;2 0 0]").BezierCurve(0.5);
+            Assert.Equal(1.0, mid[0], 12);
+            Assert.Equal(1.0, mid[1], 12);
+        }
+
+        [Fact]
+        public void ComplexLevenbergMarquardtFitsALine()
+        {
+            // y = a + b x with complex a = 1 + i and b = 2 - i.
+            ComplexVector x = new ComplexVector(4), y = new ComplexVector(4);
+            for (int i = 0; i < 4; i++)
+            {
+                x[i] = new Complex(i, 0);
+                y[i] = new Complex(1 + 2 * i, 1 - i);
+            }
+            ComplexNonlinearFit line = (xs, p) =>
+            {
+                ComplexVector f = new ComplexVector(xs.Dim);
+                for (int i = 0; i < xs.Dim; i++) f[i] = p[0] + p[1] * xs[i];
+                return f;
+            };
+            int converged = 0;
+            ComplexVector fit = new ComplexVector(2).NonlinearSolve(line, x, y, ref converged);
+            Assert.Equal(1.0, fit[0].Real, 6);
+            Assert.Equal(1.0, fit[0].Imaginary, 6);
+            Assert.Equal(2.0, fit[1].Real, 6);
+            Assert.Equal(-1.0, fit[1].Imaginary, 6);
         }
     }
 }
