@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using DrabeNo;
 using Xunit;
+using static DrabeNo.Tests.Ui;
 
 namespace DrabeNo.Tests
 {
@@ -14,13 +15,6 @@ namespace DrabeNo.Tests
     /// </summary>
     public class ChartFormsTests
     {
-        private static Vector V(params double[] values)
-        {
-            Vector v = new Vector(values.Length);
-            for (int i = 0; i < values.Length; i++) v[i] = values[i];
-            return v;
-        }
-
         private static void EditCell(Form editor, int row, int col, object value, string button)
         {
             DataGridView grid = Ui.Find<DataGridView>(editor, "dataGridView1");

@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using DrabeNo;
 using Xunit;
+using static DrabeNo.Tests.Ui;
 
 namespace DrabeNo.Tests
 {
@@ -11,13 +12,6 @@ namespace DrabeNo.Tests
     /// </summary>
     public class NumericsTests
     {
-        private static Vector V(params double[] values)
-        {
-            Vector v = new Vector(values.Length);
-            for (int i = 0; i < values.Length; i++) v[i] = values[i];
-            return v;
-        }
-
         [Fact]
         public void MatrixAndVectorArithmetic()
         {

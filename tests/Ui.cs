@@ -13,6 +13,16 @@ namespace DrabeNo.Tests
     /// </summary>
     internal static class Ui
     {
+        /// <summary>
+        /// A vector of the given values.
+        /// </summary>
+        public static Vector V(params double[] values)
+        {
+            Vector v = new Vector(values.Length);
+            for (int i = 0; i < values.Length; i++) v[i] = values[i];
+            return v;
+        }
+
         public static void Pump(int milliseconds = 100)
         {
             DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
