@@ -51,8 +51,7 @@ namespace DrabeNo
         /// </summary>
         private void printDocument1_PrintPage(Object sender, PrintPageEventArgs e)
         {
-            Bitmap bmp = new Bitmap(chart3D1.Width, chart3D1.Height);
-            chart3D1.DrawToBitmap(bmp, new Rectangle(0, 0, bmp.Width, bmp.Height));
+            Bitmap bmp = ChartPicture();
             double scale = Math.Min((double)e.MarginBounds.Width / bmp.Width, (double)e.MarginBounds.Height / bmp.Height);
             e.Graphics.DrawImage(bmp, e.MarginBounds.X, e.MarginBounds.Y, (float)(scale * bmp.Width), (float)(scale * bmp.Height));
         }
@@ -91,11 +90,18 @@ namespace DrabeNo
                     case "emf": format = System.Drawing.Imaging.ImageFormat.Emf; break;
                     default: format = System.Drawing.Imaging.ImageFormat.Jpeg; break;
                 }
-                // DrawToBitmap renders chart3D1 at its current on-screen size.
-                Bitmap bmp = new Bitmap(chart3D1.Width, chart3D1.Height);
-                chart3D1.DrawToBitmap(bmp, new Rectangle(0, 0, bmp.Width, bmp.Height));
-                bmp.Save(file_og, format);
+                ChartPicture().Save(file_og, format);
             }
+        }
+
+        /// <summary>
+        /// chart3D1 drawn at its current on-screen size, for printing and saving.
+        /// </summary>
+        private Bitmap ChartPicture()
+        {
+            Bitmap bmp = new Bitmap(chart3D1.Width, chart3D1.Height);
+            chart3D1.DrawToBitmap(bmp, new Rectangle(0, 0, bmp.Width, bmp.Height));
+            return bmp;
         }
 
 

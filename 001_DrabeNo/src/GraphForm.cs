@@ -371,11 +371,7 @@ namespace DrabeNo
             chart2D1.AddXAxisLimits(0, z.Ncols - 1);
             chart2D1.AddYAxisLimits(0, z.Nrows - 1);
             chart2D1.AddMatrixToPlot(z);
-            ApplyStoredSettings();
-            this.Controls.Add(chart2D1);
-            chart2D1.BringToFront();
-            matrix_chart.Visible = false;
-            chart2D1.Invalidate();
+            ShowChart2D();
         }
 
         /// <summary>
@@ -419,11 +415,7 @@ namespace DrabeNo
             chart2D1.AddMatrixToPlot(z);
             chart2D1.LevelsProvided = true;
             chart2D1.AddLevelsData(v);
-            ApplyStoredSettings();
-            this.Controls.Add(chart2D1);
-            chart2D1.BringToFront();
-            matrix_chart.Visible = false;
-            chart2D1.Invalidate();
+            ShowChart2D();
         }
         /// <summary>
         /// x gives one coordinate per column and y one per row. Each axis runs from the first to
@@ -454,11 +446,7 @@ namespace DrabeNo
             chart2D1.AddXData(x);
             chart2D1.AddYData(y);
             chart2D1.AddMatrixToPlot(z);
-            ApplyStoredSettings();
-            this.Controls.Add(chart2D1);
-            chart2D1.BringToFront();
-            matrix_chart.Visible = false;
-            chart2D1.Invalidate();
+            ShowChart2D();
         }
         public void AddContours(Matrix z, Vector x, Vector y, Vector v)
         {
@@ -488,11 +476,7 @@ namespace DrabeNo
             chart2D1.AddMatrixToPlot(z);
             chart2D1.LevelsProvided = true;
             chart2D1.AddLevelsData(v);
-            ApplyStoredSettings();
-            this.Controls.Add(chart2D1);
-            chart2D1.BringToFront();
-            matrix_chart.Visible = false;
-            chart2D1.Invalidate();
+            ShowChart2D();
         }
 
         public void AddContours(Matrix z, Vector x, Vector y, int nc)
@@ -520,11 +504,7 @@ namespace DrabeNo
             chart2D1.AddXData(x);
             chart2D1.AddYData(y);
             chart2D1.AddMatrixToPlot(z);
-            ApplyStoredSettings();
-            this.Controls.Add(chart2D1);
-            chart2D1.BringToFront();
-            matrix_chart.Visible = false;
-            chart2D1.Invalidate();
+            ShowChart2D();
         }
 
 
@@ -566,11 +546,7 @@ namespace DrabeNo
             chart2D1.AddYAxisLimits(0, z.Nrows - 1);
             chart2D1.AddMatrixToPlot(z);
             chart2D1.Style = style;
-            ApplyStoredSettings();
-            this.Controls.Add(chart2D1);
-            chart2D1.BringToFront();
-            matrix_chart.Visible = false;
-            chart2D1.Invalidate();
+            ShowChart2D();
         }
 
         /// <summary>
@@ -601,11 +577,7 @@ namespace DrabeNo
             chart2D1.AddYAxisLimits(0, freq.Max);
             SetHistogramLimits(hist, freq);
             chart2D1.AddHistogramVectors(bins, freq);
-            ApplyStoredSettings();
-            this.Controls.Add(chart2D1);
-            chart2D1.BringToFront();
-            matrix_chart.Visible = false;
-            chart2D1.Invalidate();
+            ShowChart2D();
         }
         public void AddHistogram(Vector hist, int noBins)
         {
@@ -631,11 +603,7 @@ namespace DrabeNo
             chart2D1.AddYAxisLimits(0, freq.Max);
             SetHistogramLimits(hist, freq);
             chart2D1.AddHistogramVectors(bins, freq);
-            ApplyStoredSettings();
-            this.Controls.Add(chart2D1);
-            chart2D1.BringToFront();
-            matrix_chart.Visible = false;
-            chart2D1.Invalidate();
+            ShowChart2D();
         }
 
         /// <summary>
@@ -662,11 +630,7 @@ namespace DrabeNo
             chart2D1.AddYAxisLimits(0, freq.Max);
             SetHistogramLimits(hist, freq);
             chart2D1.AddHistogramVectors(bins, freq);
-            ApplyStoredSettings();
-            this.Controls.Add(chart2D1);
-            chart2D1.BringToFront();
-            matrix_chart.Visible = false;
-            chart2D1.Invalidate();
+            ShowChart2D();
         }
 
         /// <summary>
@@ -1067,16 +1031,21 @@ namespace DrabeNo
         }
 
         /// <summary>
-        /// A new chart2D1 takes the title, labels and intervals set before it was made. The
-        /// intervals are applied after its limits, from which they count the ticks.
+        /// Shows a new chart2D1 in place of matrix_chart. It takes the title, labels and intervals
+        /// set before it was made; the intervals come after its limits, from which they count the
+        /// ticks. In front of the menu strip, it docks below it.
         /// </summary>
-        void ApplyStoredSettings()
+        void ShowChart2D()
         {
             if (m_title != null) chart2D1.Title = m_title;
             if (m_xlabel != null) chart2D1.XLabel = m_xlabel;
             if (m_ylabel != null) chart2D1.YLabel = m_ylabel;
             if (m_xinterval > 0) chart2D1.XInterval = m_xinterval;
             if (m_yinterval > 0) chart2D1.YInterval = m_yinterval;
+            this.Controls.Add(chart2D1);
+            chart2D1.BringToFront();
+            matrix_chart.Visible = false;
+            chart2D1.Invalidate();
         }
 
         /// <summary>

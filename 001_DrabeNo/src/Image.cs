@@ -1,7 +1,4 @@
 using System;
-using System.Drawing;
-using System.Drawing.Imaging;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 namespace DrabeNo
@@ -41,22 +38,7 @@ namespace DrabeNo
                 }
             }
 
-            Bitmap bitmap = new Bitmap(width, height, PixelFormat.Format8bppIndexed);
-
-            // Palette index i is grey level i, so each data byte is used directly as brightness.
-            ColorPalette pallette = bitmap.Palette;
-            for (int i = 0; i < 256; i++)
-            {
-                pallette.Entries[i] = Color.FromArgb(255, i, i, i);
-            }
-            bitmap.Palette = pallette;
-
-            BitmapData bitmapData = bitmap.LockBits(new Rectangle(0, 0, bitmap.Width, bitmap.Height),
-                ImageLockMode.WriteOnly, PixelFormat.Format8bppIndexed);
-            Marshal.Copy(data, 0, bitmapData.Scan0, bitmapData.Stride * bitmapData.Height);
-            bitmap.UnlockBits(bitmapData);
-
-            pictureBox1.Image = bitmap;
+            pictureBox1.Image = VideoForm.Grey_bitmap(data, width, height);
         }
 
         protected override void Dispose(bool disposing)

@@ -533,6 +533,26 @@ namespace DrabeNo
                 }
             }
 
+            Bitmap m_bitmap = Grey_bitmap(data, width, height);
+
+            // Drawing through CreateGraphics is not kept by the control, so the next repaint of
+            // the chart paints over the image.
+            videoChart.CreateGraphics().DrawImage(m_bitmap, 0, 0);
+
+            // Update the chart.
+            videoChart.Update();
+
+            // Allow the rest of the program to execute.
+            Application.DoEvents();
+        }
+
+
+        /// <summary>
+        /// Makes a greyscale picture of the grey levels in data, one byte a pixel row by row. The
+        /// width must be a multiple of 4, so that a row of the bitmap is exactly width bytes.
+        /// </summary>
+        internal static Bitmap Grey_bitmap(byte[] data, int width, int height)
+        {
             Bitmap m_bitmap = new Bitmap(width, height, PixelFormat.Format8bppIndexed);
 
             // Set the colour pallette to greyscale.
@@ -555,19 +575,8 @@ namespace DrabeNo
             // Unlock the bits.
             m_bitmap.UnlockBits(bitmapData);
 
-
-
-            // Drawing through CreateGraphics is not kept by the control, so the next repaint of
-            // the chart paints over the image.
-            videoChart.CreateGraphics().DrawImage(m_bitmap, 0, 0);
-
-            // Update the chart.
-            videoChart.Update();
-
-            // Allow the rest of the program to execute.
-            Application.DoEvents();
+            return m_bitmap;
         }
-
 
         /// <summary>
         /// Queues each series with the time it arrived so PVR_DoWork can replay them at the same
@@ -1042,26 +1051,7 @@ namespace DrabeNo
                             }
                         }
 
-                        Bitmap m_bitmap = new Bitmap(width, height, PixelFormat.Format8bppIndexed);
-
-                        // Set the colour pallette to greyscale.
-                        ColorPalette pallette = m_bitmap.Palette;
-
-                        for (int i = 0; i < 256; i++)
-                        {
-                            pallette.Entries[i] = Color.FromArgb(255, i, i, i);
-                        }
-                        m_bitmap.Palette = pallette;
-
-                        // Lock the bits.
-                        BitmapData bitmapData = m_bitmap.LockBits(new Rectangle(0, 0, m_bitmap.Width, m_bitmap.Height),
-                        ImageLockMode.WriteOnly, PixelFormat.Format8bppIndexed);
-
-                        // Copy the data over.
-                        Marshal.Copy(data, 0, bitmapData.Scan0, bitmapData.Stride * bitmapData.Height);
-
-                        // Unlock the bits.
-                        m_bitmap.UnlockBits(bitmapData);
+                        Bitmap m_bitmap = Grey_bitmap(data, width, height);
 
                         videoChart.CreateGraphics().DrawImage(m_bitmap, 0, 0);
 

@@ -197,12 +197,7 @@ namespace AccountancySoftware
             }
             else
             {
-                // https://stackoverflow.com/questions/1186406/device-id-serial-number-for-a-computer-c-sharp
-                string product_id = getProductID();
-
-                labelRegistrationKey.Text = "Key to register";
-                string encryptedString1 = EncodeKey(product_id);
-                labelRegistrationKeyValue.Text = encryptedString1;
+                showKeyToRegister();
             }
 
                 // these lines get data from flex grids and put them into GUI
@@ -985,6 +980,19 @@ namespace AccountancySoftware
             }
         }
 
+        // This shows the key that an unregistered user sends to obtain the unlock code: the
+        // product id of the machine, encoded.
+
+        private void showKeyToRegister()
+        {
+            // https://stackoverflow.com/questions/1186406/device-id-serial-number-for-a-computer-c-sharp
+            string product_id = getProductID();
+
+            labelRegistrationKey.Text = "Key to register";
+            string encryptedString1 = EncodeKey(product_id);
+            labelRegistrationKeyValue.Text = encryptedString1;
+        }
+
         // This forgets the registration; FormClosing then forgets the saved data, as for any
         // unregistered product, and the key to register is shown again as at start.
 
@@ -993,10 +1001,7 @@ namespace AccountancySoftware
             try
             {
                 productRegistered = "no";
-
-                string product_id = getProductID();
-                labelRegistrationKey.Text = "Key to register";
-                labelRegistrationKeyValue.Text = EncodeKey(product_id);
+                showKeyToRegister();
 
                 MessageBox.Show(rm.GetString("regProductUnregistered"));
             }

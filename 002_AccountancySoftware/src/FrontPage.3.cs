@@ -793,19 +793,7 @@ namespace AccountancySoftware
                             finalValue += tmp;
                         }
                         spanInYears = numberDays / 365.0;
-                        double assessment = 0.0;
-                        // For example, an initial value of 100 and a final value of 110 over 2
-                        // years give 100 * (1.1^0.5 - 1) = 4.88%. Equal values go to the other
-                        // branch, which also gives 0.
-                        if (finalValue > initialValue)
-                        {
-                            assessment = (100.0) * (Math.Exp((Math.Log(finalValue) - Math.Log(initialValue)) / spanInYears) - 1.0);
-                        }
-                        else
-                        {
-                            assessment = (-100.0) * (Math.Exp((Math.Log(initialValue) - Math.Log(finalValue)) / spanInYears) - 1.0);
-                        }
-                        assessment = (int)(100.0 * assessment) / 100.0;
+                        double assessment = calculateAER(initialValue, finalValue, spanInYears);
                         MessageBox.Show("Assessment (Annual equivalent rate) " + assessment.ToString() + "%");
                     }
                     else if (this.comboBoxAssessmentType.Text == "SIR")
@@ -890,6 +878,28 @@ namespace AccountancySoftware
             {
                 MessageBox.Show("A field for the start and end times or amounts was not provided and the calculation can not be done.");
             }
+        }
+
+        /// <summary>
+        /// The yearly rate, in per cent and cut down to two decimals, that grows initialValue into
+        /// finalValue over spanInYears; a fall gives a negative rate.
+        /// </summary>
+        private double calculateAER(double initialValue, double finalValue, double spanInYears)
+        {
+            double assessment = 0.0;
+            // For example, an initial value of 100 and a final value of 110 over 2
+            // years give 100 * (1.1^0.5 - 1) = 4.88%. Equal values go to the other
+            // branch, which also gives 0.
+            if (finalValue > initialValue)
+            {
+                assessment = (100.0) * (Math.Exp((Math.Log(finalValue) - Math.Log(initialValue)) / spanInYears) - 1.0);
+            }
+            else
+            {
+                assessment = (-100.0) * (Math.Exp((Math.Log(initialValue) - Math.Log(finalValue)) / spanInYears) - 1.0);
+            }
+            assessment = (int)(100.0 * assessment) / 100.0;
+            return assessment;
         }
 
         /// <summary>

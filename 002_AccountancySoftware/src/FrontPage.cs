@@ -717,16 +717,8 @@ namespace AccountancySoftware {
                     double redemptionValue = Convert.ToDouble(textBoxRedemptionValue.Text.Trim());
 
                     // The yearly rate that grows the initial value into the redemption value, as
-                    // the AER assessment of the fine details works it out; a fall gives a
-                    // negative rate.
-                    double rate;
-                    if (redemptionValue > initialValue) {
-                        rate = 100.0 * (Math.Exp((Math.Log(redemptionValue) - Math.Log(initialValue)) / timePeriod) - 1.0);
-                    }
-                    else {
-                        rate = -100.0 * (Math.Exp((Math.Log(initialValue) - Math.Log(redemptionValue)) / timePeriod) - 1.0);
-                    }
-                    rate = (int)(100.0 * rate) / 100.0;
+                    // the AER assessment of the fine details works it out.
+                    double rate = calculateAER(initialValue, redemptionValue, timePeriod);
                     MessageBox.Show(rm.GetString("invRateOfReturn") + " " + rate.ToString() + "%");
                 }
                 else {
