@@ -197,7 +197,25 @@ namespace DrabeNo.Tests
             languages.Rows[0].Cells[4].Value = false;
             Assert.Equal("The language selected is English.", ClickForMessage(page, "buttonLanguage"));
             Assert.Equal("en-US", System.Threading.Thread.CurrentThread.CurrentUICulture.Name);
-            Assert.Equal("en-US", typeof(FrontPage).GetField("cultureName", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page));
+            Assert.Equal("en-US", Field<string>(page, "cultureName"));
+
+            // A row whose code is no culture leaves the working language as it was, and a
+            // registered close saves that one, so the next start restores all.
+            Type(page, "textBoxLanguage", "Nowhere", "textBoxMSCountryCodeToAdd", "xx-QQ", "textBoxInitialPrincipal2", "123456");
+            Assert.Equal("Language added.", ClickForMessage(page, "buttonAddLanguage"));
+            languages.Rows[1].Cells[4].Value = false;
+            languages.Rows.Cast<DataGridViewRow>().Single(r => "xx-QQ".Equals(r.Cells[2].Value)).Cells[4].Value = true;
+            Assert.StartsWith(" Problem setting working language:", ClickForMessage(page, "buttonLanguage"));
+            Assert.Equal("en-US", Field<string>(page, "cultureName"));
+            SetRegistered(page, "yes");
+            Type(page, "textBoxArchiveDirectory", m_archive);
+            m_pages.Remove(page);
+            Assert.Empty(Ui.Modal(() => page.Close()));
+            page.Dispose();
+
+            FrontPage next = Start();
+            Assert.Equal("Key to un-register", Get<Label>(next, "labelRegistrationKey").Text);
+            Assert.Equal("123456", Get<TextBox>(next, "textBoxInitialPrincipal2").Text);
         }
 
         [Fact]
@@ -289,7 +307,13 @@ namespace DrabeNo.Tests
                 "textBoxMinEndAmount", "100", "textBoxMaxEndAmount", "120", "textBoxNumberOfContours", "5");
             Chart2D chart = OpenedContour(page, "buttonContourPlot");
             // One redemption date a month, March to September.
-            Assert.Equal(7, Field<Matrix>(chart, "m_matrixToPlot").Nrows);
+            Matrix z = Field<Matrix>(chart, "m_matrixToPlot");
+            Assert.Equal(7, z.Nrows);
+            // The date runs across and the price up: the cell of June (92 days from March) and
+            // the fifth price holds that price's simple rate over those days.
+            double price = Field<Vector>(chart, "m_dataY")[5];
+            Assert.Equal(100.0 + 5 * 20.0 / 7, price, 9);
+            Assert.Equal((int)(100.0 * 100.0 * (price - 100.0) / (100.0 * 92 / 365.0)) / 100.0, z[5, 3], 9);
         }
 
         [Fact]
@@ -358,6 +382,12 @@ namespace DrabeNo.Tests
             dividends.Rows.Add("1", "December", "2020", "6");
             // 10 of dividends on 100 over 366 days.
             Assert.Equal("Assessment (Simple interest rate) 9.97%", ClickForMessage(page, "buttonAER"));
+
+            // The same bond's SIR, and its DCF at 5%, where each coupon counts only discounted.
+            Type(page, "textBoxEndYear", "2022", "comboBoxSecuritySelection", "Bond");
+            Assert.Equal("Assessment (Simple interest rate) 4.99%", ClickForMessage(page, "buttonAER"));
+            Type(page, "comboBoxAssessmentType", "DCF", "textBoxDiscountRate", "5");
+            Assert.Equal("Assessment (Discounted cash flow rate) 4.68%", ClickForMessage(page, "buttonAER"));
         }
 
         [Fact]

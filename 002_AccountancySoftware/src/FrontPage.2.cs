@@ -1037,8 +1037,8 @@ namespace AccountancySoftware
                 }
                 else
                 {
-                    cultureName = toggled[0].Cells[2].Value.ToString().Trim();
-                    culture = new System.Globalization.CultureInfo(cultureName);
+                    culture = new System.Globalization.CultureInfo(toggled[0].Cells[2].Value.ToString().Trim());
+                    cultureName = culture.Name;
                     nfi = culture.NumberFormat;
                     languageSelected = "yes";
 

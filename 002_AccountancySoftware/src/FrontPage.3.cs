@@ -108,9 +108,7 @@ namespace AccountancySoftware
                 int monthNumber = convertMonthStringToNumber(month);
                 int dayOfWeekNumber = convertDayOfWeekStringToNumber(day);
                 double couponNumber = Convert.ToDouble(amount);
-                // The running total starts at the plain coupon value, not at zero, so the result
-                // holds one undiscounted coupon on top of the discounted ones.
-                couponDCF = couponNumber;
+                couponDCF = 0.0;
                 if (endyear - year > 1)
                 {                   
                     if (monthNumber > startMonth || (monthNumber == startMonth && dayOfWeekNumber >= startDay))
@@ -1107,7 +1105,7 @@ namespace AccountancySoftware
                 }
                 
                 Graph graph = new Graph();
-                graph.Plot(aer, years, redemps, numberOfContours);
+                graph.Plot(aer.Transpose(), years, redemps, numberOfContours);
                 graph.AddTitle("Simple Interest Rate Contours - %");
                 graph.AddXLabel("Number of days from start");
                 graph.AddYLabel("Redemption Price.");
