@@ -130,6 +130,62 @@ namespace DrabeNo.Tests
             // The replay would take 1.8 s; it ends soon after the window closes.
             Assert.True((DateTime.Now - start).TotalSeconds < 1.2);
             Assert.True(form.IsDisposed || !form.Visible);
+
+            // A paused replay ends on the close too. Should it not, the pause is lifted after 3 s
+            // so that the test fails rather than hangs.
+            video = new Video();
+            form = Ui.OpenForm<VideoForm>();
+            int ticks = 0;
+            System.Windows.Forms.Timer steps = new System.Windows.Forms.Timer { Interval = 300 };
+            steps.Tick += (sender, e) =>
+            {
+                ticks++;
+                if (ticks == 1) form.btnPause.PerformClick();
+                if (ticks == 2) form.Close();
+                if (ticks == 10) typeof(VideoForm).GetField("m_pause", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(form, false);
+            };
+            steps.Start();
+            video.AddSeries(V(1, 2, 3, 4, 5, 6, 7, 8, 9, 10));
+            start = DateTime.Now;
+            video.PlayVideo(V(0, 0.2, 0.4, 0.6, 0.8, 1.0, 1.2, 1.4, 1.6, 1.8));
+            steps.Stop();
+            Assert.True((DateTime.Now - start).TotalSeconds < 1.2);
+        }
+
+        [Fact]
+        public void PlayReplaysAFinishedOrStoppedSeriesFromItsFirstSample()
+        {
+            using (Video video = new Video())
+            {
+                // A last time of 10 s makes a window of ten samples, so every sample stays shown.
+                video.AddSeries(V(1, 2, 3));
+                video.PlayVideo(V(10, 10.1, 10.2));
+                VideoForm form = Ui.OpenForm<VideoForm>();
+                Chart chart = Ui.Find<Chart>(form, "videoChart");
+                foreach (Button before in new[] { form.btnPlay, form.btnStop })
+                {
+                    Series played = chart.Series.Single();
+                    before.PerformClick();
+                    form.btnPlay.PerformClick();
+                    Assert.NotSame(played, chart.Series.Single());
+                    Assert.Equal(new[] { 10.0, 10.1, 10.2 }, chart.Series.Single().Points.Select(p => p.XValue));
+                }
+            }
+        }
+
+        [Fact]
+        public void GraphVideoShowsEverySampleOfASeriesShorterThanItsWindow()
+        {
+            using (Graph graph = new Graph())
+            {
+                // Ten samples a second apart fill a window of ten; three samples ending at 20 s
+                // are fewer than the window of twenty.
+                graph.Video(V(1, 2, 3, 4, 5, 6, 7, 8, 9, 10), V(1, 2, 3, 4, 5, 6, 7, 8, 9, 10));
+                graph.Video(V(4, 5, 6), V(19.8, 19.9, 20));
+                Chart chart = Ui.OpenForm<GraphForm>().lineChart;
+                Assert.Equal(10.0, chart.Series[0].Points.Last().YValues[0]);
+                Assert.Equal(new[] { 19.8, 19.9, 20 }, chart.Series[1].Points.Select(p => p.XValue));
+            }
         }
     }
 }

@@ -112,9 +112,13 @@ namespace DrabeNo
                 numbOfPoints = 20;
             }
 
-            for (int i = 0; i < numbOfPoints; i++)
+            // A series shorter than the window is shown whole, with no delay after its last sample.
+            for (int i = 0; i < numbOfPoints && i < v.Dim; i++)
             {
-                Thread.Sleep(Convert.ToInt32((t[i + 1] - t[i]) * 1000));
+                if (i < v.Dim - 1)
+                {
+                    Thread.Sleep(Convert.ToInt32((t[i + 1] - t[i]) * 1000));
+                }
                 DataPoint pt = new DataPoint(t[i], v[i]);
                 vectorSeries.Points.Add(pt);
 

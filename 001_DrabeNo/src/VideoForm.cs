@@ -890,8 +890,9 @@ namespace DrabeNo
             // pass.
             do
             {
-                // Pause the display check that the display isn't paused.
-                if (!m_pause || m_step || m_stepBack)
+                // Pause the display check that the display isn't paused; a stop, or the window
+                // closing, ends the replay even while paused.
+                if (!m_pause || m_step || m_stepBack || m_stop)
                 {
                     // Stop can be pressed at any time.
                     if (!m_stop)
@@ -1009,6 +1010,8 @@ namespace DrabeNo
             }
             while (m_iloop < t.Dim);
 
+            // The replay has finished, so it may be played again.
+            btnPlay.Enabled = true;
         }
 
         private void Perform_playback(List<Matrix> m, Vector t)
@@ -1017,8 +1020,9 @@ namespace DrabeNo
             System.Int32 kplot = 0;
             do
             {
-                // Pause the display check that the display isn't paused.
-                if (!m_pause || m_step || m_stepBack)
+                // Pause the display check that the display isn't paused; a stop, or the window
+                // closing, ends the replay even while paused.
+                if (!m_pause || m_step || m_stepBack || m_stop)
                 {
                     // Stop can be pressed at any time.
                     if (!m_stop)
@@ -1459,7 +1463,9 @@ namespace DrabeNo
             // Prevent the video from being restarted until it is stopped or has finished.
             btnPlay.Enabled = false;
 
-            // Play the data.
+            // Play the data from the first sample; a Stop pressed while nothing played is dropped.
+            m_stop = false;
+            m_iloop = 0;
             Perform_playback(m_vectorsToPlay, m_timeToPlay);
         }
 
