@@ -77,5 +77,18 @@ namespace DrabeNo.Tests
             Matrix hidden = conjugate.Augment_input(conjugate.Tansig_transfer_function(conjugate.weights1 * conjugate.inputs));
             AssertLearns(conjugate.Softmax_transfer_function(conjugate.weights2 * hidden), 0, 1, 1, 0);
         }
+
+        [Fact]
+        public void TrainHLWithAnInputBiasOnlyLearnsASplitAwayFromTheMiddle()
+        {
+            // Without a bias each hidden unit is odd about the middle of the normalised inputs,
+            // so a split between 5 and 6 of 0 to 7 cannot be learnt.
+            NeuralNetwork network = new NeuralNetwork { showGraphic = false, sizeOfHiddenLayer = 3, addBias1 = true };
+            network.inputs = new Matrix("[0 1 2 3 4 5 6 7]");
+            network.targets = new Matrix("[1 1 1 1 1 1 0 0;0 0 0 0 0 0 1 1]");
+            network.trainHL();
+            Assert.Equal(2, network.weights1.Ncols);
+            AssertLearns(network.Softmax_transfer_function(network.weights2 * network.Tansig_transfer_function(network.weights1 * network.inputs)), 0, 0, 0, 0, 0, 0, 1, 1);
+        }
     }
 }

@@ -75,6 +75,22 @@ namespace DrabeNo.Tests
         }
 
         [Fact]
+        public void OrthogonalEigenvectorsOfATriangularTwoByTwoPairEachValueWithItsVector()
+        {
+            foreach (string text in new[] { "[-1 0;0 1]", "[1 2;0 3]" })
+            {
+                Matrix a = new Matrix(text);
+                ComplexVector eval = new ComplexVector(2);
+                ComplexMatrix evec = new ComplexMatrix(2, 2);
+                Assert.Equal(1, a.OrthogonalEigenvectors(eval, evec));
+                // A v = lambda v for each column v and its value.
+                for (int k = 0; k < 2; k++)
+                    for (int i = 0; i < 2; i++)
+                        Assert.Equal(eval[k].Real * evec[i, k].Real, a[i, 0] * evec[0, k].Real + a[i, 1] * evec[1, k].Real, 9);
+            }
+        }
+
+        [Fact]
         public void EigenvaluesOfACyclicPermutationReturnTheFlag()
         {
             // The iteration does not converge on a permutation; the result is the flag, not an

@@ -5368,6 +5368,9 @@ namespace DrabeNo
             }
             else
             {
+                // With c zero the eigenvalues are a and d, in the order of their vectors.
+                Eval[0] = new Complex(a, 0.0);
+                Eval[1] = new Complex(d, 0.0);
                 x1[0] = new Complex(1.0, 0.0);
                 x1[1] = new Complex(0.0, 0.0);
                 Evec.SetColumnVector(0, x1);

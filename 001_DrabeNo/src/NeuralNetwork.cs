@@ -2574,9 +2574,9 @@ namespace DrabeNo
 			if (m_addBias1)
 			{
 				Matrix mat1 = new Matrix(inputs);
-				// Augment_input only adds the row when addBias2 is set, so with addBias1 alone the
-				// inputs come back unchanged.
-				inputs = Augment_input(mat1);
+				// The inputs get the row of −1 whatever addBias2 is, so the last column of
+				// weights1 is the input bias.
+				inputs = Augment_input(mat1, true);
 				weights1 = new Matrix(m_sizeOfHiddenLayer , inputs.Nrows);
 				m_bias1 = new Vector(targets.Nrows);
 				weights2 = new Matrix(targets.Nrows, m_sizeOfHiddenLayer);
@@ -2970,7 +2970,15 @@ namespace DrabeNo
 		/// </summary>
 		public Matrix Augment_input(Matrix linputs)
 		{
-			if (m_addBias2)
+			return Augment_input(linputs, m_addBias2);
+		}
+
+		/// <summary>
+		/// Appends the row of −1 when addRow is set; trainHL sets it for the input bias.
+		/// </summary>
+		private Matrix Augment_input(Matrix linputs, bool addRow)
+		{
+			if (addRow)
 			{
 				Matrix mat1 = new Matrix(linputs.Nrows + 1, linputs.Ncols);
 				mat1.SetSubMatrix(0, linputs.Nrows - 1, 0, linputs.Ncols - 1, linputs);
