@@ -54,6 +54,18 @@ namespace DrabeNo.Tests
             return page;
         }
 
+        /// <summary>
+        /// Closes the window as a registered one, which saves its values, and starts the next.
+        /// </summary>
+        private FrontPage CloseRegisteredAndStart(FrontPage page)
+        {
+            SetRegistered(page, "yes");
+            m_pages.Remove(page);
+            Assert.Empty(Ui.Modal(() => page.Close()));
+            page.Dispose();
+            return Start();
+        }
+
         private static void SetRegistered(FrontPage page, string registered)
         {
             typeof(FrontPage).GetField("productRegistered", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(page, registered);
@@ -162,14 +174,9 @@ namespace DrabeNo.Tests
         public void ClosingARegisteredWindowSavesWhatTheNextStartShows()
         {
             FrontPage page = Start();
-            SetRegistered(page, "yes");
             Type(page, "textBoxArchiveDirectory", m_archive, "textBoxInitialPrincipal2", "123456", "textBoxLevelQuote", "6.5");
             Get<DataGridView>(page, "dataGridViewInvestments").Rows.Add("2019", "500");
-            m_pages.Remove(page);
-            Assert.Empty(Ui.Modal(() => page.Close()));
-            page.Dispose();
-
-            FrontPage next = Start();
+            FrontPage next = CloseRegisteredAndStart(page);
             Assert.Equal("123456", Get<TextBox>(next, "textBoxInitialPrincipal2").Text);
             Assert.Equal("123456", Get<TextBox>(next, "textBoxInitialPrincipal3").Text);
             Assert.Equal("6.5", Get<TextBox>(next, "textBoxLevelQuote").Text);
@@ -207,13 +214,8 @@ namespace DrabeNo.Tests
             languages.Rows.Cast<DataGridViewRow>().Single(r => "xx-QQ".Equals(r.Cells[2].Value)).Cells[4].Value = true;
             Assert.StartsWith(" Problem setting working language:", ClickForMessage(page, "buttonLanguage"));
             Assert.Equal("en-US", Field<string>(page, "cultureName"));
-            SetRegistered(page, "yes");
             Type(page, "textBoxArchiveDirectory", m_archive);
-            m_pages.Remove(page);
-            Assert.Empty(Ui.Modal(() => page.Close()));
-            page.Dispose();
-
-            FrontPage next = Start();
+            FrontPage next = CloseRegisteredAndStart(page);
             Assert.Equal("Key to un-register", Get<Label>(next, "labelRegistrationKey").Text);
             Assert.Equal("123456", Get<TextBox>(next, "textBoxInitialPrincipal2").Text);
         }
