@@ -1,7 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using DrabeNo;
@@ -20,6 +23,23 @@ namespace DrabeNo.Tests
             DataGridView grid = Ui.Find<DataGridView>(editor, "dataGridView1");
             grid.Rows[row].Cells[col].Value = value;
             Ui.Find<Button>(editor, button).PerformClick();
+        }
+
+        /// <summary>
+        /// Runs action with the current culture set to German, whose decimal separator is a comma.
+        /// </summary>
+        private static void InGerman(Action action)
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                action();
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Fact]
@@ -108,6 +128,39 @@ namespace DrabeNo.Tests
             Assert.Equal(1.0, c[0].Real);
             Ui.Modal(() => c.Edit(), editor => EditCell(editor, 1, 0, "(5,-5)", "btnUpdate"));
             Assert.Equal(-5.0, c[1].Imaginary);
+
+            // Decimal places that are no number are reported, and a later edit is still taken.
+            // The clicks are posted, so that the box they show is answered by the next tick; a
+            // click that throws instead fails the asserts below rather than stopping the dialog.
+            List<string> messages = Ui.Modal(() => v.Edit(), editor => editor.BeginInvoke(new Action(() =>
+            {
+                Ui.Find<TextBox>(editor, "txtDecimalPlaces").Text = "two";
+                try
+                {
+                    Ui.Find<Button>(editor, "btnRedraw").PerformClick();
+                }
+                catch (FormatException)
+                {
+                }
+                EditCell(editor, 2, 0, "6", "btnUpdate");
+            })));
+            Assert.Single(messages);
+            Assert.Equal(6.0, v[2]);
+
+            // Where the decimal point is a comma, the grid shows the values and the complex
+            // numbers are read with a point between their digits.
+            object shown = null;
+            InGerman(() =>
+            {
+                Ui.Modal(() => V(1.5).Edit(), editor =>
+                {
+                    shown = Ui.Find<DataGridView>(editor, "dataGridView1").Rows[0].Cells[0].Value;
+                    Ui.Find<Button>(editor, "btnCancel").PerformClick();
+                });
+                Ui.Modal(() => c.Edit(), editor => EditCell(editor, 0, 0, "(0.5,4)", "btnUpdate"));
+            });
+            Assert.Equal(1.5, shown);
+            Assert.Equal(0.5, c[0].Real);
         }
 
         [Fact]
@@ -129,6 +182,15 @@ namespace DrabeNo.Tests
             Assert.Equal(3.0, c[1, 1].Imaginary);
             Ui.Modal(() => c.Edit(), editor => EditCell(editor, 1, 1, "(9,9)", "btnCancel"));
             Assert.Equal(2.0, c[1, 1].Real);
+
+            Matrix half = new Matrix("[1.5 2;3 4]");
+            object shown = null;
+            InGerman(() => Ui.Modal(() => half.Edit(), editor =>
+            {
+                shown = Ui.Find<DataGridView>(editor, "dataGridView1").Rows[0].Cells[0].Value;
+                Ui.Find<Button>(editor, "btnCancel").PerformClick();
+            }));
+            Assert.Equal(1.5, shown);
         }
     }
 }

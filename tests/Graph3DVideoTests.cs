@@ -52,6 +52,34 @@ namespace DrabeNo.Tests
         }
 
         [Fact]
+        public void Graph3DZTicksKeepTheirLengthWhateverTheXRange()
+        {
+            // The z axis and its ticks are the blue of the picture; a thousandfold x range leaves
+            // them as they are.
+            int[] blue = new int[2];
+            double[] xranges = { 1, 1000 };
+            for (int k = 0; k < 2; k++)
+            {
+                using (Graph3D graph = new Graph3D())
+                {
+                    graph.Plot(V(0, xranges[k] / 2, xranges[k]), V(0, 0.5, 1), V(0, 0.5, 1), Color.Red);
+                    Ui.Pump();
+                    Chart3D chart = Ui.Find<SplitContainer>(Ui.OpenForm<Graph3DForm>(), "splitContainer1").Panel1.Controls.OfType<Chart3D>().Single();
+                    using (Bitmap picture = new Bitmap(chart.Width, chart.Height))
+                    {
+                        chart.DrawToBitmap(picture, new Rectangle(0, 0, picture.Width, picture.Height));
+                        for (int x = 0; x < picture.Width; x++)
+                            for (int y = 0; y < picture.Height; y++)
+                                if (picture.GetPixel(x, y).ToArgb() == Color.Blue.ToArgb()) blue[k]++;
+                    }
+                    // The dots are covered on the chart as it stands now, after its last paint.
+                    chart.invalidateData();
+                }
+            }
+            Assert.InRange(blue[1], 0.9 * blue[0], 1.1 * blue[0]);
+        }
+
+        [Fact]
         public void VideoReplaysASeriesTwiceInARow()
         {
             using (Video video = new Video())
@@ -100,6 +128,18 @@ namespace DrabeNo.Tests
                 Assert.Equal(new[] { 10.0, 20, 30 }, chart.Series.Single().Points.Select(p => p.YValues[0]));
                 Assert.Equal(10.0, chart.ChartAreas[0].AxisY.Minimum);
                 Assert.Equal(30.0, chart.ChartAreas[0].AxisY.Maximum, 9);
+            }
+            using (Video video = new Video())
+            {
+                // Frames queued while the display is paused are shown one a call once it resumes.
+                VideoForm form = Ui.OpenForm<VideoForm>();
+                form.btnPause.PerformClick();
+                for (int i = 1; i <= 3; i++)
+                    video.AddRealTimeSeries2(0, V(0, 1), V(i, i));
+                form.btnPause.PerformClick();
+                video.AddRealTimeSeries2(0, V(0, 1), V(4, 4));
+                Chart chart = Ui.Find<Chart>(form, "videoChart");
+                Assert.Equal(1.0, chart.Series.Single().Points[0].YValues[0]);
             }
         }
 
@@ -150,6 +190,29 @@ namespace DrabeNo.Tests
             video.PlayVideo(V(0, 0.2, 0.4, 0.6, 0.8, 1.0, 1.2, 1.4, 1.6, 1.8));
             steps.Stop();
             Assert.True((DateTime.Now - start).TotalSeconds < 1.2);
+        }
+
+        [Fact]
+        public void ToStartReplaysTheSeriesFromItsFirstSampleIntoAFullWindow()
+        {
+            using (Video video = new Video())
+            {
+                // Forty samples 50 ms apart ending near 7 s make a window of seven; the window is
+                // full when the button goes back to the start.
+                VideoForm form = Ui.OpenForm<VideoForm>();
+                System.Windows.Forms.Timer toStart = new System.Windows.Forms.Timer { Interval = 1000 };
+                toStart.Tick += (sender, e) => { toStart.Stop(); Ui.Find<Button>(form, "btnToStart").PerformClick(); };
+                toStart.Start();
+                Vector t = new Vector(40), v = new Vector(40);
+                for (int i = 0; i < 40; i++)
+                {
+                    t[i] = 5 + 0.05 * i;
+                    v[i] = i;
+                }
+                video.AddSeries(v);
+                video.PlayVideo(t);
+                Assert.Equal(new[] { 33.0, 34, 35, 36, 37, 38, 39 }, Ui.Find<Chart>(form, "videoChart").Series.Single().Points.Select(p => p.YValues[0]));
+            }
         }
 
         [Fact]

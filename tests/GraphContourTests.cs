@@ -67,6 +67,78 @@ namespace DrabeNo.Tests
             }
         }
 
+        private static Matrix Hills(int size, params double[] rowColumnHeight)
+        {
+            Matrix z = new Matrix(size, size);
+            for (int i = 0; i < size; i++)
+                for (int j = 0; j < size; j++)
+                    for (int k = 0; k < rowColumnHeight.Length; k += 3)
+                        z[i, j] += rowColumnHeight[k + 2] * Math.Exp(-(Math.Pow(i - rowColumnHeight[k], 2) + Math.Pow(j - rowColumnHeight[k + 1], 2)) / 4.0);
+            return z;
+        }
+
+        [Fact]
+        public void FilledContoursColourEveryBandOfEachHill()
+        {
+            Matrix z = Hills(13, 3, 3, 6, 9, 9, 10);
+            Chart2D chart = new Chart2D { Width = 600, Height = 400 };
+            using (Bitmap picture = new Bitmap(600, 400))
+            using (Graphics g = Graphics.FromImage(picture))
+            {
+                chart.AddChartStyle(g, z, 6);
+                chart.AddFilledContours(g, z, 6);
+                // Each band of the higher hill is filled, below its top as well as beside it.
+                foreach (PointF p in new[] { chart.Point2D(9, 6.6), chart.Point2D(9, 7.5), chart.Point2D(11.4, 9) })
+                    Assert.NotEqual(Color.White.ToArgb(), picture.GetPixel((int)p.X, (int)p.Y).ToArgb());
+
+                // One level is filled in the blue of the lowest.
+                chart.AddFilledContours(g, z, 1);
+            }
+        }
+
+        [Fact]
+        public void AContourThroughTheFirstRowAndColumnIsTracedAsOneLine()
+        {
+            // An arc round the corner hill crosses the squares of row 0 and of column 0.
+            Matrix z = Hills(9, 0, 0, 10);
+            Vector index = Range(9);
+            MethodInfo find = typeof(Chart2D).GetMethod("FindContourStart", BindingFlags.NonPublic | BindingFlags.Static);
+            MethodInfo trace = typeof(Chart2D).GetMethod("ConstructContour", BindingFlags.NonPublic | BindingFlags.Static);
+            int[,,] visited = new int[1, 8, 8];
+            int lines = 0;
+            object[] start = { z, visited, 0, 5.0, 0, 0, 0 };
+            while ((bool)find.Invoke(null, start))
+            {
+                trace.Invoke(null, new object[] { new System.Windows.Forms.DataVisualization.Charting.Series(), index, index, z, visited, 5.0, 0, start[4], start[5], start[6] });
+                lines++;
+            }
+            Assert.Equal(1, lines);
+        }
+
+        [Fact]
+        public void ALineChartPaintsWithTheDefaultColourBarAndLabelsReadInAnyCulture()
+        {
+            Chart2D chart = new Chart2D { ChartType = ChartTypeEnum.Line, Width = 400, Height = 300 };
+            chart.AddSeriesToPlot(Range(5));
+            chart.AddXAxisLimits(0, 4);
+            chart.AddYAxisLimits(0, 4);
+            using (Bitmap picture = Picture(chart))
+                Assert.Equal(Color.Beige.ToArgb(), picture.GetPixel(2, 2).ToArgb());
+
+            // A label of 12345 is shown as 12.35 *E3 wherever the decimal point is a comma.
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                MethodInfo label = typeof(Chart2D).GetMethod("Truncate_decimal_places2", BindingFlags.NonPublic | BindingFlags.Static);
+                Assert.Equal(12.35, (double)label.Invoke(null, new object[] { 12345.0, 4 }), 12);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
         [Fact]
         public void ContourTakesTheTitleLabelsAndLegendSetBeforeAndAfterIt()
         {
@@ -133,6 +205,9 @@ namespace DrabeNo.Tests
                 dialog.XMax = 4;
                 Ui.Find<Button>(dialog, "redraw_btn").PerformClick();
                 Assert.Equal(new[] { 1.0, 4 }, Field<double[]>(form.chart, "m_xlims"));
+                // A box left empty is reported.
+                Ui.Find<TextBox>(dialog, "x_min_txt").Text = "";
+                Assert.NotEmpty(Ui.Message(() => Ui.Find<Button>(dialog, "redraw_btn").PerformClick()));
                 dialog.Close();
             }
             using (Graph graph = new Graph())

@@ -34,6 +34,14 @@ namespace DrabeNo.Tests
         {
             NeuralNetwork network = TrainAnd(false);
             AssertLearns(network.Softmax_transfer_function(network.weights * network.inputs), 0, 0, 0, 1);
+
+            // A single step, whose length is found between two doublings, reports the error of
+            // the weights it takes.
+            NeuralNetwork step = new NeuralNetwork { showGraphic = false, addBias = true, maxNumberOfExperiments = 1 };
+            step.inputs = new Matrix(Inputs);
+            step.targets = new Matrix("[1 1 1 0;0 0 0 1]");
+            step.train();
+            Assert.Equal(step.Calculate_performance(step.targets, step.Softmax_transfer_function(step.weights * step.inputs)), step.performance, 12);
         }
 
         [Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using DrabeNo;
@@ -47,6 +48,15 @@ namespace DrabeNo.Tests
             Assert.Equal(10.0, Math.Abs(a.Determinant(ref converged)), 9);
             Assert.Equal(1, converged);
             Assert.Equal(1, new Matrix("[1 2;2 4]").Rank());
+
+            // An output that already holds values, here an identity, is overwritten.
+            Matrix reused = Matrix.Identity(2);
+            new Matrix("[2 0;0 4]").Inverse(reused);
+            Assert.Equal(0.5, reused[0, 0], 12);
+            Assert.Equal(0.25, reused[1, 1], 12);
+            ComplexMatrix complexReused = ComplexMatrix.Identity(2);
+            new Matrix("[2 0;0 4]").ViewAsComplex.Inverse(complexReused);
+            Assert.Equal(0.5, complexReused[0, 0].Real, 12);
         }
 
         [Fact]
@@ -60,6 +70,24 @@ namespace DrabeNo.Tests
             for (int i = 0; i < 3; i++)
                 for (int j = 0; j < 2; j++)
                     Assert.Equal(a[i, j], back[i, j], 9);
+
+            // diag(1, 2i) has the singular values 2 and 1: the imaginary entry is made real.
+            ComplexMatrix c = new Matrix("[1 0;0 0]").ViewAsComplex;
+            c[1, 1] = new Complex(0, 2);
+            ComplexMatrix cu = new ComplexMatrix(2, 2), cs = new ComplexMatrix(2, 2), cv = new ComplexMatrix(2, 2);
+            c.SVD(cu, cs, cv);
+            Assert.Equal(2.0, cs[0, 0].Real, 9);
+            Assert.Equal(1.0, cs[1, 1].Real, 9);
+
+            // A wide complex matrix is reduced to upper bidiagonal form, its last row included.
+            ComplexMatrix wide = new Matrix("[1 2 3 4 5;6 7 8 9 1]").ViewAsComplex;
+            for (int j = 0; j < 5; j++) wide[1, j] = new Complex(wide[1, j].Real, j - 2);
+            ComplexMatrix b = new ComplexMatrix(wide), bu = ComplexMatrix.Identity(2), bv = ComplexMatrix.Identity(5);
+            b.HouseholderBidiagonalization(bu, bv);
+            for (int j = 3; j < 5; j++)
+                Assert.Equal(0.0, b[1, j].Magnitude, 9);
+            ComplexMatrix reassembled = bu.ConjugateTranspose() * wide * bv;
+            Assert.Equal(b[1, 2].Real, reassembled[1, 2].Real, 9);
         }
 
         [Fact]
@@ -72,6 +100,12 @@ namespace DrabeNo.Tests
             Assert.Equal(11.0, eval[0].Real, 9);
             Assert.Equal(2.0, eval[1].Real, 9);
             Assert.Equal(1.0, eval[2].Real, 9);
+
+            // EigenvectorsNew shows each reduced matrix in the editor, and then gives the shared
+            // tolerance back as it found it.
+            double tolerance = Matrix.ZeroTolerance;
+            Ui.Modal(() => a.EigenvectorsNew(new ComplexVector(3), new ComplexMatrix(3, 3)), editor => editor.Close());
+            Assert.Equal(tolerance, Matrix.ZeroTolerance);
         }
 
         [Fact]
@@ -198,6 +232,10 @@ namespace DrabeNo.Tests
             ComplexVector back = f.Ifft();
             Assert.Equal(3.0, back[2].Real, 9);
             Assert.Equal(0.0, back[2].Imaginary, 9);
+
+            // Values equal within the tolerance hash alike, and any value can be hashed.
+            HashSet<Complex> set = new HashSet<Complex> { new Complex(0.5, 0), new Complex(3e10, double.NaN) };
+            Assert.Contains(new Complex(0.5 + 1e-15, 0), set);
         }
 
         private static void AssertSame(Matrix expected, Matrix actual)

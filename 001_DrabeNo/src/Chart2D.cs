@@ -499,8 +499,10 @@ namespace DrabeNo
                         allSeries.Add(s);
                         AddFilledSeries(s, prevSeries, g, X, Y, contour, nc);
                     }
-                    prevSeries = allSeries;
                 } while (b);
+                // A copy, so the next level is compared with the earlier levels' contours and not
+                // with itself or the other contours of its own level.
+                prevSeries = new List<Series>(allSeries);
             }
         }
 
@@ -511,7 +513,8 @@ namespace DrabeNo
         /// </summary>
         private void AddFilledSeries(Series new_series, List<Series> previousContours, Graphics g, Vector X, Vector Y, int c, int Nc)
         {
-            int Nc2 = Nc / 2;
+            // One level has no midpoint to divide by; its contour takes the blue of c = 0.
+            int Nc2 = Math.Max(Nc / 2, 1);
 
             Color color;
 
@@ -589,8 +592,8 @@ namespace DrabeNo
                         g.FillRegion(brush, r3);
                         g.DrawPolygon(borderPen, p1);
                     }
-                    r2 = r;
-                    r3 = r;
+                    r2 = r.Clone();
+                    r3 = r.Clone();
                 }
             }
         }
@@ -1164,12 +1167,12 @@ namespace DrabeNo
                         int isquare_adjacent = 0;
                         int jsquare_adjacent = 0;
                         int ssquare_adjacent = 0;
-                        AdjacentSquareIndices(isquare2[s2], jsquare2[s2], s2, 
+                        AdjacentSquareIndices(cur_i, cur_j, s2, 
                             ref isquare_adjacent, ref jsquare_adjacent, ref ssquare_adjacent);
 
-                        // A neighbour counts as interior only when its row lies in 1..Nr-2 and its
-                        // column in 1..Nc-2. Any other neighbour goes to a3, which ends the trace.
-                        if ((isquare_adjacent > 0) && (isquare_adjacent < Nr - 1) && (jsquare_adjacent > 0) && (jsquare_adjacent < Nc - 1))
+                        // A neighbour counts as interior only when its row lies in 0..Nr-2 and its
+                        // column in 0..Nc-2. Any other neighbour goes to a3, which ends the trace.
+                        if ((isquare_adjacent >= 0) && (isquare_adjacent < Nr - 1) && (jsquare_adjacent >= 0) && (jsquare_adjacent < Nc - 1))
                         {
                             if (square_visited[c, isquare_adjacent, jsquare_adjacent] == 1)
                             {
@@ -1516,7 +1519,8 @@ namespace DrabeNo
             int w2;
             int h2 = h1;
 
-            if (m_colorbar)
+            // The colour bar belongs to a matrix; a line or histogram chart has none to scale.
+            if (m_colorbar && Z != null)
             {
                 m_plotMargin = m_chartArea.Width / 6;
                 m_drawingMargin = Calculate_drawing_margin(g, Z);
@@ -1541,7 +1545,7 @@ namespace DrabeNo
             g.DrawRectangle(pen, m_drawingArea);
             g.DrawRectangle(pen, m_plotArea);
 
-            if(m_colorbar)
+            if(m_colorbar && Z != null)
                 AddColorBar(g, Z, nc);
         }
 
@@ -1927,7 +1931,7 @@ namespace DrabeNo
         {
             var format = new CultureInfo("en-US", false).NumberFormat;
             format.NumberDecimalDigits = number_of_decimal_places;
-            return Convert.ToDouble(d.ToString("N", format), CultureInfo.CurrentCulture);
+            return Convert.ToDouble(d.ToString("N", format), format);
         }
 
         /// <summary>
@@ -1952,7 +1956,7 @@ namespace DrabeNo
             else
                 s = d.ToString("N", format);
 
-            return Convert.ToDouble(s, CultureInfo.CurrentCulture);
+            return Convert.ToDouble(s, format);
         }
 
         /// <summary>
@@ -2147,6 +2151,7 @@ namespace DrabeNo
             // Set before DrawImage so destinationRectangle is taken in display units.
             graphics.PageUnit = GraphicsUnit.Display;
             graphics.DrawImage(bitmap, destinationRectangle);
+            bitmap.Dispose();
         }
 
         protected override void Dispose(bool disposing)

@@ -119,7 +119,8 @@ namespace DrabeNo
                 //Blit image to screen:
                 m_g.DrawImage(Bitmap, 0, 0); //Print picture on screen
             }
-
+            g.Dispose();
+            Bitmap.Dispose();
         }
         //*******************************************************************************
         private void Draw_tooltip_position(Graphics g)
@@ -470,7 +471,8 @@ namespace DrabeNo
             #endregion Draw y-axis
 
             #region Draw z-axis ticks
-            double tickwidth = (m_xlims[1] -m_xlims[0])/30;
+            // The tick points along y, so its length is a thirtieth of the y range.
+            double tickwidth = (m_ylims[1] -m_ylims[0])/30;
 
             // Ticks run from 0 to numberOfTicks inclusive, so numberOfTicks must be nonzero.
             for (int k = 0; k <= numberOfTicks; k++)
@@ -805,9 +807,9 @@ namespace DrabeNo
             #endregion Draw y-axis
 
             #region Draw z-axis ticks
-            // Tick length is one thirtieth of the x range, so it scales with the data rather than
-            // with pixels.
-            double tickwidth = (m_xlims[1] - m_xlims[0]) / 30;
+            // Tick length is one thirtieth of the y range, along which the tick points, so it
+            // scales with the data rather than with pixels.
+            double tickwidth = (m_ylims[1] - m_ylims[0]) / 30;
 
             // k runs from 0 to numberOfTicks inclusive, giving numberOfTicks + 1 ticks that
             // include both ends. numberOfTicks must be at least 1, since 0 divides by zero.
@@ -1080,6 +1082,7 @@ namespace DrabeNo
                         vp_mouse[1] = vp_point[1];
                     }
                 }
+                MeasurementDots.Dispose();
                 MeasurementDots = new SolidBrush(color);
                 // Only points strictly inside the drawing area are drawn, as 2×2 pixel squares
                 // whose top-left corner is the projected position.
@@ -1149,6 +1152,7 @@ namespace DrabeNo
                 // Strength is capped at 100 and truncated to int, then mapped from blue (0) to
                 // yellow (100); 99.9 becomes 99. A negative strength gives a colour component
                 // outside 0..255, and Convert.ToByte then throws OverflowException.
+                MeasurementDots.Dispose();
                 MeasurementDots = new SolidBrush(CalculateColor((int)Math.Min(100.0,strength[i]) , 100));
                 if ((vp_point[0] > m_drawingArea.X) &&
                     (vp_point[0] < m_drawingArea.X + m_drawingArea.Width) &&
@@ -1186,8 +1190,9 @@ namespace DrabeNo
         public void invalidateData()
         {
             // Covers each point with a 4×4 white square projected with the current Azimuth and
-            // Elevation. It therefore hides only the dots drawn for those angles, on the Graphics
-            // kept from the last paint.
+            // Elevation. It therefore hides only the dots drawn for those angles, on the chart as
+            // it stands on the screen.
+            Graphics g = CreateGraphics();
             for (int i = 0; i < m_XVectorToPlot.Dim; i++)
             {
                 Vector P = new Vector(3);
@@ -1197,10 +1202,10 @@ namespace DrabeNo
 
                 Vector vp_point = ViewplaneCoordinates(Azimuth, Elevation, m_screenAxesOrigin, P);
                 SolidBrush MeasurementDots = new SolidBrush(Color.White);
-                m_g.FillRectangle(MeasurementDots, (int)vp_point[0], (int)vp_point[1], 4, 4);
+                g.FillRectangle(MeasurementDots, (int)vp_point[0], (int)vp_point[1], 4, 4);
                 
             }
- 
+            g.Dispose();
         }
 
         #region Viewplane Methods

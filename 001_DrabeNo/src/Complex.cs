@@ -379,9 +379,9 @@ namespace DrabeNo
         /// </summary>
         public override int GetHashCode()
         {
-            // Convert.ToInt32 rounds each part to the nearest integer, with ties going to the even
-            // one. It throws OverflowException when a part is NaN or outside the int range.
-            return (Convert.ToInt32(m_real) + Convert.ToInt32(m_imag));
+            // Equal values may differ by up to the tolerance in each part, so no rounding of the
+            // parts can give them the same hash; every value shares one, as Equals requires.
+            return (0);
         }
         #endregion
         #region FUNTIONS

@@ -1332,7 +1332,7 @@ namespace DrabeNo
 
             if (Ncols > Nrows)
             {
-                ComplexVector w = GetRowVector(Nrows - 1).SubVector(Nrows, Ncols - 1).HouseholderVector();
+                ComplexVector w = GetRowVector(Nrows - 1).SubVector(Nrows, Ncols - 1).Conjugate().HouseholderVector();
                 WV.SetSubMatrix(Nrows - 1, Nrows - 1, Nrows, Ncols - 1, w.ViewAsMatrix().Transpose());
                 ComplexMatrix A = new ComplexMatrix(1, Ncols - Nrows);
                 A = SubMatrix(Nrows - 1, Nrows - 1, Nrows, Ncols - 1);
@@ -1457,7 +1457,7 @@ namespace DrabeNo
                     // phase-adjusted, using a row scaling.
                     if (this[k, k + 1].IsZero())
                     {
-                        if (!this[k + 1, k + 1].IsImaginary())
+                        if (!this[k + 1, k + 1].IsReal())
                         {
                             Qhat[0, 0] = new Complex(1, 0);
                             Qhat[1, 1] = new Complex(this[k + 1, k + 1] / this[k + 1, k + 1].Magnitude);
@@ -2842,9 +2842,9 @@ namespace DrabeNo
                     for (int i = 0; i < Nrows; i++)
                         mat[i, i] = 1.0 / sing[i, i];
                     ComplexMatrix inv1 = new ComplexMatrix(Nrows, Nrows);
-                    // The inverse is summed term by term as Σ (1/s_i)·v_i·u_i^H into inv. inv is
-                    // read as well as written, so it must hold zeros on entry for the result to be
-                    // the inverse.
+                    // The inverse is summed term by term as Σ (1/s_i)·v_i·u_i^H into inv, which is
+                    // cleared first so that what it held before does not add to the sum.
+                    inv.Assign(new ComplexMatrix(Nrows, Nrows));
                     for (int i = 0; i < Nrows; i++)
                     {
                         inv1.Assign(mat[i, i] * V.GetColumnVector(i).ViewAsMatrix() *
@@ -4088,7 +4088,8 @@ namespace DrabeNo
 
         {
             // The editor is shown modally. Every entry is copied back from it afterwards, whatever
-            // way the dialog was closed.
+            // way the dialog was closed. An editor from an earlier call is disposed first.
+            m_matrixEditor?.Dispose();
             m_matrixEditor = new MatrixEditor(this);
             m_matrixEditor.ShowDialog();
             for (int i = 0; i < Nrows; i++)

@@ -1181,8 +1181,9 @@ namespace DrabeNo
         /// </summary>
         public void Edit()
         {
-            // A new editor is created on every call, and the one created by an earlier call is no
-            // longer referenced. Dispose releases only the most recent editor.
+            // A new editor is created on every call, and the one created by an earlier call is
+            // disposed first.
+            m_vectorEditor?.Dispose();
             m_vectorEditor = new VectorEditor(this);
             m_vectorEditor.ShowDialog();
             // Values are copied back after the modal dialog closes, one per index up to Dim. The

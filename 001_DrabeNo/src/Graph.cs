@@ -165,10 +165,11 @@ namespace DrabeNo
                 throw new InvalidOperationException("It is not possible to graph a matrix or histogram and a vector together");
             else
             {
-                m_vectorPlot = true;
-                // Unequal lengths are rejected, so every x has a matching y.
+                // Unequal lengths are rejected, so every x has a matching y, before the window
+                // is kept for vector plots.
                 if (x.Dim != y.Dim)
                     throw new InvalidOperationException("Vectors to plot must be of the same length");
+                m_vectorPlot = true;
                 m_graph.AddSeries(x, y);
             }
         }
@@ -178,9 +179,9 @@ namespace DrabeNo
                 throw new InvalidOperationException("It is not possible to graph a matrix or histogram and a vector together");
             else
             {
-                m_vectorPlot = true;
                 if (x.Dim != y.Dim)
                     throw new InvalidOperationException("Vectors to plot must be of the same length");
+                m_vectorPlot = true;
                 // The weight gets the same 1..10 clamp as the single-vector overload.
                 if (weight <= 1) weight = 1;
                 if (weight >= 10) weight = 10;

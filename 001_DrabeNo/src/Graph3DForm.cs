@@ -206,6 +206,8 @@ namespace DrabeNo
 
         private void Graph3DForm_Resize(object sender, System.EventArgs e)
         {
+            // A minimized window is left as it is, so that its layout comes back on restore.
+            if (WindowState == FormWindowState.Minimized) return;
             // The first Resize only records the size as a baseline. No controls are scaled yet.
             if (CW == 0 || CH == 0)
             {

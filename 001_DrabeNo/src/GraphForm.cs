@@ -31,6 +31,8 @@ namespace DrabeNo
         /// </summary>
         void GraphForm_Resize(object sender, EventArgs e)
         {
+            // A minimized window is left as it is, so that its layout comes back on restore.
+            if (WindowState == FormWindowState.Minimized) return;
             double dW = (double)(this.Width - CW) / CW;
             double dH = (double)(this.Height - CH) / CH;
             foreach (Control control in this.Controls)
@@ -838,11 +840,11 @@ namespace DrabeNo
                         int i_new_square = 0;
                         int j_new_square = 0;
                         int s_new_square = 0;
-                        AdjacentSquareIndices(isquare2[s], jsquare2[s], s, ref i_new_square, ref j_new_square, ref s_new_square);
-                        // Only neighbours with both indices strictly inside 0..Nr-1 and 0..Nc-1
-                        // are looked up in square_visited. Any other neighbour counts as border,
-                        // which also keeps negative indices away from the array.
-                        if (i_new_square > 0 && i_new_square < Nr-1 && j_new_square > 0 && j_new_square < Nc-1)
+                        AdjacentSquareIndices(irow, jcol, s, ref i_new_square, ref j_new_square, ref s_new_square);
+                        // Only neighbours that are squares of the grid, rows 0..Nr-2 and columns
+                        // 0..Nc-2, are looked up in square_visited. Any other neighbour counts as
+                        // border, which also keeps negative indices away from the array.
+                        if (i_new_square >= 0 && i_new_square < Nr-1 && j_new_square >= 0 && j_new_square < Nc-1)
                         {
                             if (square_visited[c, i_new_square, j_new_square] == 1)
                             {
@@ -1537,6 +1539,7 @@ namespace DrabeNo
                             bmp.Save(file_og, System.Drawing.Imaging.ImageFormat.Jpeg);
                             break;
                     }
+                    bmp.Dispose();
 
                 }
 

@@ -150,9 +150,9 @@ namespace DrabeNo
             get { return m_zero_tolerance; }
             set 
             {
-                m_zero_tolerance = value;
                 if (value <= 0.0)
                     throw new System.InvalidOperationException("Zero tolerance must be a positive number.");
+                m_zero_tolerance = value;
             }
         }
 
@@ -2001,7 +2001,7 @@ namespace DrabeNo
             aa = this[0, 0];
             bb = this[1, 0];
 
-            U = Matrix.Identity(this.Nrows);
+            U.Assign(Matrix.Identity(this.Nrows));
             for (int i = 0; i < Ncols - 1; i++)
             {
                 CalculateGivensParameters(aa, bb, ref cosAngle, ref sinAngle);
@@ -3848,9 +3848,10 @@ namespace DrabeNo
 				{
 					Matrix e = new Matrix(Nrows, Nrows);
 					// The inverse is built as the sum over k of v_k u_k^T / s_k. It is accumulated
-					// into inv, so inv should be zero on entry.
+					// into inv, which is cleared first.
 					for(int i = 0; i<Nrows; i++) e[i, i] = 1.0/temp3[i, i];
 					Matrix prod = new Matrix(Nrows, Nrows);
+					inv.Assign(new Matrix(Nrows, Nrows));
 					for(int k = 0; k<Nrows; k++)
 					{
 						prod.Assign(e[k,k]*((temp2.GetColumnVector(k)).ViewAsMatrix())*((temp1.GetColumnVector(k)).ViewAsMatrix()).Transpose());
@@ -4649,8 +4650,9 @@ namespace DrabeNo
 		public int EigenvectorsNew(ComplexVector Eval, ComplexMatrix Evec)
         {
             int flag = 1;
-            // This routine sets the shared ZeroTolerance to 1e-7, and the new value stays in force
-            // for every later call on any matrix.
+            // This routine works with a ZeroTolerance of 1e-7, and gives the shared value back
+            // before it returns.
+            double zeroTolerance = ZeroTolerance;
             ZeroTolerance = 1.0e-07;
             flag = this.Eigenvalues(Eval);
             int i,j;
@@ -4734,6 +4736,7 @@ namespace DrabeNo
                 matrixD.Edit();
             }
 
+            ZeroTolerance = zeroTolerance;
             return flag;
         }
 
@@ -5878,6 +5881,7 @@ namespace DrabeNo
         /// </summary>
 		public void Edit()
 		{
+			m_matrixEditor?.Dispose();
 			m_matrixEditor = new MatrixEditor(this);
 			m_matrixEditor.ShowDialog();
 			// The editor's values are copied back after the modal dialog closes, replacing every

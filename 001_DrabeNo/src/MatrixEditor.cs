@@ -177,6 +177,9 @@ namespace DrabeNo
         //*************************************************************************
         private void MatrixEditor_Resize(object sender, EventArgs e)
         {
+            // A minimized window is left as it is, so that its layout comes back on restore.
+            if (WindowState == FormWindowState.Minimized) return;
+
             // Ratios are relative to the previous size, as in VectorEditor.
             double widthRatio = (double)(this.Width - CW) / (double)CW;
             double heightRatio = (double)(this.Height - CH) / (double)CH;
@@ -303,8 +306,8 @@ namespace DrabeNo
             string strDataGridViewElement = dataGridView1.Rows[row].Cells[col].Value.ToString();
             char[] delim = { '(', ')' };
             string[] sDouble = strDataGridViewElement.Trim(delim).Split(',');
-            double real = Convert.ToDouble(sDouble[0]);
-            double imag = Convert.ToDouble(sDouble[1]);
+            double real = Convert.ToDouble(sDouble[0], CultureInfo.InvariantCulture);
+            double imag = Convert.ToDouble(sDouble[1], CultureInfo.InvariantCulture);
             return (new Complex(real, imag));
         }
 
@@ -313,7 +316,7 @@ namespace DrabeNo
         // *************************************************************************
         private string Construct_complex_number_to_display(Complex c)
         {
-            return ("(" + Truncate_decimal_places(c.Real).ToString() + "," + Truncate_decimal_places(c.Imaginary).ToString() + ")");
+            return ("(" + Truncate_decimal_places(c.Real).ToString(CultureInfo.InvariantCulture) + "," + Truncate_decimal_places(c.Imaginary).ToString(CultureInfo.InvariantCulture) + ")");
         }
 
         //*************************************************************************
@@ -325,7 +328,7 @@ namespace DrabeNo
             int dp = Convert.ToInt32(txtDecimalPlaces.Text.ToString());
             NumberFormatInfo provider = new CultureInfo("en-US", false).NumberFormat;
             provider.NumberDecimalDigits = dp;
-            return (Convert.ToDouble(d.ToString("N", provider)));
+            return (Convert.ToDouble(d.ToString("N", provider), provider));
         }
 
         //*************************************************************************
@@ -375,7 +378,14 @@ namespace DrabeNo
             // Held true while cells are rewritten at the new decimal places, so the rounded
             // display values do not replace the full-precision data.
             formatChange = true;
-            Fill_grid();
+            try
+            {
+                Fill_grid();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+            }
             formatChange = false;
 
             Plot_rows();

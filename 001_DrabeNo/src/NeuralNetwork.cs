@@ -1015,10 +1015,9 @@ namespace DrabeNo
 			Matrix tempMat1 = new Matrix(weights.Nrows, weights.Ncols);
 			double xtol = right - left;
 			int iterIndex = 0;
-			// The loop runs only while the interval width is below one tenth of the current mu. A
-			// bracket already at least that wide returns its midpoint unchanged. Example: [0.04,
-			// 0.08] with mu = 0.01 returns 0.06.
-			while (xtol < m_mu / 10.0)
+			// The interval is halved until its width is below one tenth of the current |mu|, and
+			// its midpoint is returned. Example: [0.04, 0.08] with mu = 0.01 takes six halvings.
+			while (xtol > Math.Abs(m_mu) / 10.0)
 			{
 
 				tempMat = this.weights - ((leftendTemp) * this.m_gradF);
@@ -1051,7 +1050,7 @@ namespace DrabeNo
 			Matrix tempMat1 = new Matrix(weights.Nrows, weights.Ncols);
 			double xtol = right - left;
 			int iterIndex = 0;
-			while (xtol < Math.Abs(mu) / 10.0)
+			while (xtol > Math.Abs(mu) / 10.0)
 			{
 
 				// Same bisection as Calculate_step_within_an_interval, but it moves along the
@@ -1086,7 +1085,7 @@ namespace DrabeNo
 			Matrix tempMat12 = new Matrix(weights2.Nrows, weights2.Ncols);
 			double xtol = right - left;
 			int iterIndex = 0;
-			while (xtol < Math.Abs(mu) / 10.0)
+			while (xtol > Math.Abs(mu) / 10.0)
 			{
 				// Both layers move by the same step along their own directions m_p1_ and m_p2_.
 				// The hidden output is augmented the same way the training loop does it.
@@ -1901,7 +1900,7 @@ namespace DrabeNo
 							iter1 = k - 1;
 							temp1 = Math.Pow(2.0, iter1) * dummy;
 							this.m_mu = Calculate_minimizer_within_an_interval_cg(temp1, temp2, inputs, targets);
-							performance = Tempperf;
+							performance = Calculate_performance(targets, Transfer_function((weights - m_mu * (-1.0 * this.m_p_)) * inputs));
 							weights = weights - m_mu * (-1.0 * this.m_p_);
 						}
 						// k == 1 means even doubling did not help, so the search probes negative
@@ -1940,7 +1939,7 @@ namespace DrabeNo
 								iter1 = k;
 								temp1 = -1.0 * dummy * Math.Pow(2.0, -1.0 * iter1);
 								this.m_mu = Calculate_minimizer_within_an_interval_cg(temp1, temp2, inputs, targets);
-								this.performance = Tempperf;
+								this.performance = Calculate_performance(targets, Transfer_function((weights - m_mu * (-1.0 * this.m_p_)) * inputs));
 								weights = weights - m_mu * (-1.0 * this.m_p_);
 							}
 						}
@@ -2857,7 +2856,7 @@ namespace DrabeNo
 							iter1 = k - 1;
 							mu1 = Math.Pow(2.0, iter1) * dummy;
 							this.m_mu = Calculate_step_within_an_interval_hlcg(mu1, mu2, inputs, targets);
-							performance = Tempperf;
+							performance = Calculate_performance(targets, Softmax_transfer_function((weights2 - m_mu * (-1.0 * m_p2_)) * Augment_input(Tansig_transfer_function((weights1 - m_mu * (-1.0 * m_p1_)) * inputs))));
 							weights1 = weights1 - m_mu * (-1.0 * m_p1_);
 							weights2 = weights2 - m_mu * (-1.0 * m_p2_);
 						}
@@ -2894,7 +2893,7 @@ namespace DrabeNo
 								iter1 = k;
 								mu1 = -1.0 * dummy * Math.Pow(2.0, -1.0 * iter1);
 								m_mu = Calculate_step_within_an_interval_hlcg(mu1, mu2, inputs, targets);
-								this.performance = Tempperf;
+								this.performance = Calculate_performance(targets, Softmax_transfer_function((weights2 - m_mu * (-1.0 * m_p2_)) * Augment_input(Tansig_transfer_function((weights1 - m_mu * (-1.0 * m_p1_)) * inputs))));
 								weights1 = weights1 - m_mu * (-1.0 * m_p1_);
 								weights2 = weights2 - m_mu * (-1.0 * m_p2_);
 							}

@@ -45,28 +45,35 @@ namespace DrabeNo
 
         private void redraw_btn_Click(object sender, EventArgs e)
         {
-            if (m_graph_form.lineChart.Visible)
+            // A box left empty or holding no number is reported rather than ending the program.
+            try
             {
-                m_graph_form.AddXLimits(XMin, XMax);
-                m_graph_form.AddYLimits(YMin, YMax);
+                if (m_graph_form.lineChart.Visible)
+                {
+                    m_graph_form.AddXLimits(XMin, XMax);
+                    m_graph_form.AddYLimits(YMin, YMax);
+                }
+                else 
+                {
+                    if (m_graph_form.chart.ChartType == ChartTypeEnum.Histogram)
+                    {
+                        m_graph_form.chart.AddXAxisLimits(XMin-1, XMax-1);
+                        m_graph_form.chart.AddYAxisLimits(YMin-1, YMax-1);
+                    }
+                    else
+                    {
+                        m_graph_form.chart.AddXAxisLimits(XMin, XMax);
+                        m_graph_form.chart.AddYAxisLimits(YMin, YMax);
+                    }
+                    
+                    m_graph_form.chart.Invalidate();
+                    m_graph_form.chart.Update();
+                }
             }
-            else 
+            catch (FormatException ex)
             {
-                if (m_graph_form.chart.ChartType == ChartTypeEnum.Histogram)
-                {
-                    m_graph_form.chart.AddXAxisLimits(XMin-1, XMax-1);
-                    m_graph_form.chart.AddYAxisLimits(YMin-1, YMax-1);
-                }
-                else
-                {
-                    m_graph_form.chart.AddXAxisLimits(XMin, XMax);
-                    m_graph_form.chart.AddYAxisLimits(YMin, YMax);
-                }
-                
-                m_graph_form.chart.Invalidate();
-                m_graph_form.chart.Update();
+                System.Windows.Forms.MessageBox.Show(ex.Message);
             }
-            
         }
         
 

@@ -1609,8 +1609,9 @@ namespace DrabeNo
 		/// </summary>
 		public void Edit()
 		{
-			// Each call creates a new editor and does not dispose the one kept from an earlier
-			// call; Dispose only disposes the last one.
+			// Each call creates a new editor, and the one kept from an earlier call is disposed
+			// first.
+			m_vectorEditor?.Dispose();
 			m_vectorEditor=new VectorEditor(this);    // set parameters from the calling form
 			m_vectorEditor.ShowDialog();   // display the editor form as a dialog
       

@@ -215,6 +215,9 @@ namespace DrabeNo
         //*************************************************************************
         private void VectorEditor_Resize(object sender, EventArgs e)
         {
+            // A minimized window is left as it is, so that its layout comes back on restore.
+            if (WindowState == FormWindowState.Minimized) return;
+
             // Ratios are relative to the previous size, not the designed one. Growing from 750 to
             // 900 pixels wide gives 0.2, so a control 236 wide gains (int)(236 * 0.2) = 47.
             double widthRatio = (double)(this.Width - CW) / (double)CW;
@@ -378,8 +381,8 @@ namespace DrabeNo
             string strDataGridViewElement = dataGridView1.Rows[row].Cells[0].Value.ToString();
             char[] delim = {'(',')'};
             string[] sDouble = strDataGridViewElement.Trim(delim).Split(',');
-            double real = Convert.ToDouble(sDouble[0]);
-            double imag = Convert.ToDouble(sDouble[1]);
+            double real = Convert.ToDouble(sDouble[0], CultureInfo.InvariantCulture);
+            double imag = Convert.ToDouble(sDouble[1], CultureInfo.InvariantCulture);
             Complex cDatabase = new Complex(real, imag);
             return (cDatabase);
         }
@@ -390,8 +393,9 @@ namespace DrabeNo
         private string Construct_complex_number_to_display(Complex c)
         {
             // Both parts are rounded, so the cell text is the rounded value while complexDB keeps
-            // the full one until that cell is edited.
-            return("(" + Truncate_decimal_places(c.Real).ToString() + "," + Truncate_decimal_places(c.Imaginary).ToString() + ")"); 
+            // the full one until that cell is edited. The parts are written with a point, as the
+            // comma separates them.
+            return("(" + Truncate_decimal_places(c.Real).ToString(CultureInfo.InvariantCulture) + "," + Truncate_decimal_places(c.Imaginary).ToString(CultureInfo.InvariantCulture) + ")"); 
         }
 
         //*************************************************************************
@@ -405,10 +409,10 @@ namespace DrabeNo
             int dp = Convert.ToInt32(txtDecimalPlaces.Text.ToString());
             // The "N" format rounds rather than truncates and adds group separators. With 2
             // places, 1234.5678 becomes "1,234.57" and parses back as 1234.57. The en-US format
-            // fixes the separators, but the parse back uses the current culture.
+            // fixes the separators for both the text and the parse back.
             NumberFormatInfo provider = new CultureInfo("en-US", false).NumberFormat;
             provider.NumberDecimalDigits = dp;
-            return (Convert.ToDouble(d.ToString("N", provider)));
+            return (Convert.ToDouble(d.ToString("N", provider), provider));
         }
 
         //*************************************************************************
@@ -477,19 +481,28 @@ namespace DrabeNo
                 Nx = 1;
             }
 
-            for (int i = 0; i < Ny; i++)
+            // Decimal places that are not a whole number from 0 to 99 are reported, and the
+            // flag is cleared whatever happens, so later cell edits are still taken.
+            try
             {
-                for (int j = 0; j < Nx; j++)
+                for (int i = 0; i < Ny; i++)
                 {
-                    if (complexData)
+                    for (int j = 0; j < Nx; j++)
                     {
-                        dataGridView1.Rows[i].Cells[j].Value = Construct_complex_number_to_display(complexDB[i]);
-                    }
-                    else
-                    {
-                        dataGridView1.Rows[i].Cells[j].Value = Truncate_decimal_places(DB[i]);
+                        if (complexData)
+                        {
+                            dataGridView1.Rows[i].Cells[j].Value = Construct_complex_number_to_display(complexDB[i]);
+                        }
+                        else
+                        {
+                            dataGridView1.Rows[i].Cells[j].Value = Truncate_decimal_places(DB[i]);
+                        }
                     }
                 }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
             }
             formatChange = false;
             

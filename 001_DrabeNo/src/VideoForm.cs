@@ -94,6 +94,8 @@ namespace DrabeNo
         /// </summary>
         private void VideoForm_Resize(object sender, EventArgs e)
         {
+            // A minimized window is left as it is, so that its layout comes back on restore.
+            if (WindowState == FormWindowState.Minimized) return;
             double ratiow = (double)(this.Width - this.CW) / this.CW;
             double ratioh = (double)(this.Height - this.CH) / this.CH;
 
@@ -537,7 +539,8 @@ namespace DrabeNo
 
             // Drawing through CreateGraphics is not kept by the control, so the next repaint of
             // the chart paints over the image.
-            videoChart.CreateGraphics().DrawImage(m_bitmap, 0, 0);
+            using (Graphics graphics = videoChart.CreateGraphics()) graphics.DrawImage(m_bitmap, 0, 0);
+            m_bitmap.Dispose();
 
             // Update the chart.
             videoChart.Update();
@@ -645,8 +648,9 @@ namespace DrabeNo
                     m_noLegendsAssigned = 0;
                 }
 
-                // Pause the variable read rate thread.
-                if (m_readIndex < m_writeIndex - 2)
+                // Pause the variable read rate thread. The first series has no earlier arrival to
+                // wait from.
+                if (m_readIndex > 0 && m_readIndex < m_writeIndex - 2)
                 {
                     // When the reader lags more than two series behind, it waits the gap recorded
                     // between arrivals, keeping the original pacing.
@@ -931,10 +935,11 @@ namespace DrabeNo
                             series[i].Points.Add(point);
 
                             // Remove the unwanted series data if the maximum window is exceeded.
-                            if (kplot >= m_iWindowLength)
+                            if (series[i].Points.Count > m_iWindowLength)
                             {
-                                // Once kplot reaches the window length, every new point drops the
-                                // oldest, so each series keeps at most m_iWindowLength points.
+                                // Once the window is full, every new point drops the oldest, so
+                                // each series keeps at most m_iWindowLength points, also after
+                                // the to-start button has cleared them.
                                 series[i].Points.RemoveAt(0);
                             }
 
@@ -1057,7 +1062,8 @@ namespace DrabeNo
 
                         Bitmap m_bitmap = Grey_bitmap(data, width, height);
 
-                        videoChart.CreateGraphics().DrawImage(m_bitmap, 0, 0);
+                        using (Graphics graphics = videoChart.CreateGraphics()) graphics.DrawImage(m_bitmap, 0, 0);
+                        m_bitmap.Dispose();
 
                         // Increment the local loop variable.
                         kplot = kplot + 1;
