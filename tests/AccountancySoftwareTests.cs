@@ -351,6 +351,11 @@ namespace DrabeNo.Tests
             Type(page, "textBoxYearsUntillDeath3", "10", "textBoxYearsUntillRetirement3", "0", "textBoxInitialAnnualIncome3", "1000",
                 "textBoxInitialAnnualPensionIncome3", "0", "textBoxRateOfInflation3", "0", "textBoxInvestmentReturn3", "0", "textBoxInitialPrincipal3", "3500");
             Assert.EndsWith("collected. 4 years (approximately)", ClickForMessage(page, "buttonCalculateYearsUntillMoneyRunsOut"));
+
+            // A principal that lasts all ten years gets the message that says so.
+            Type(page, "textBoxInitialPrincipal3", "20000");
+            System.Resources.ResourceManager rm = (System.Resources.ResourceManager)typeof(FrontPage).GetField("rm", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
+            Assert.Equal(rm.GetString("yearsMoneyRunoutfirst"), ClickForMessage(page, "buttonCalculateYearsUntillMoneyRunsOut"));
         }
 
         [Fact]
@@ -390,6 +395,11 @@ namespace DrabeNo.Tests
             Assert.Equal("Assessment (Simple interest rate) 4.99%", ClickForMessage(page, "buttonAER"));
             Type(page, "comboBoxAssessmentType", "DCF", "textBoxDiscountRate", "5");
             Assert.Equal("Assessment (Discounted cash flow rate) 4.68%", ClickForMessage(page, "buttonAER"));
+
+            // With no coupon in range, no interest accrues.
+            Type(page, "comboBoxAssessmentType", "SIR", "textBoxCoupon1Amount", "");
+            Get<CheckBox>(page, "checkBoxAccruedInterest").Checked = true;
+            Assert.Equal("Assessment (Simple interest rate) 0%", ClickForMessage(page, "buttonAER"));
         }
 
         [Fact]

@@ -611,6 +611,8 @@ namespace AccountancySoftware
         // 26 July 2020
         private void FrontPage_Resize(object sender, EventArgs e)
         {
+            // A minimized window is left as it is, so that its layout comes back on restore.
+            if (WindowState == FormWindowState.Minimized) return;
             try
             {
                 double xRatio = (double)(this.Width - CW) / CW;

@@ -811,7 +811,8 @@ namespace AccountancySoftware
                             finalValue += amountCoupon;
                         }
                         double accrued = 0.0;
-                        if (this.checkBoxAccruedInterest.Checked)
+                        // With no coupons or dividends in range no interest accrues.
+                        if (this.checkBoxAccruedInterest.Checked && couponValue.Count > 0)
                         {
                             // The interest accrued at purchase is taken off and the interest
                             // accrued at sale is added, so only the interest earned while held is
@@ -1078,7 +1079,8 @@ namespace AccountancySoftware
                         }
                         // recalculate the SIR assessment with the new values...
                         double accrued = 0.0;
-                        if (this.checkBoxAccruedInterest.Checked)
+                        // With no coupons or dividends in range no interest accrues.
+                        if (this.checkBoxAccruedInterest.Checked && couponValue.Count > 0)
                         {
                             accrued = calculateAccruedInterest(couponValue, couponDay, couponMonth, redempDates[0].Year, redempDates[0].Month, redempDates[0].Day);
                             finalValueBond -= accrued;

@@ -268,13 +268,13 @@ namespace AccountancySoftware {
                 previousPrincipal = principal;
                 runningBalance = previousPrincipal;
                 for (int year = 1; year <= N; year++) {
-                    // The pension is added only in years after M. The income is indexed from year
-                    // 1, so the first withdrawal is already c*(1+f).
+                    // The pension is added only in years after M. As in the income and years
+                    // calculations, the first withdrawal is c and year y's is c*(1+f)^(y-1).
                     if (year <= M) {
-                        balance = runningBalance * (1.0 + r) - c * Math.Pow(1.0 + f, year);
+                        balance = runningBalance * (1.0 + r) - c * Math.Pow(1.0 + f, year - 1);
                     }
                     else {
-                        balance = runningBalance * (1.0 + r) + p * Math.Pow(1.0 + f, year) - c * Math.Pow(1.0 + f, year);
+                        balance = runningBalance * (1.0 + r) + p * Math.Pow(1.0 + f, year - 1) - c * Math.Pow(1.0 + f, year - 1);
                     }
                     runningBalance = balance;
                 }
@@ -449,6 +449,7 @@ namespace AccountancySoftware {
 
         //
         // Step through the years until the balance is no longer positive or N years have passed.
+        // A balance still positive after N years gives N + 1, so the principal outlasts N.
         //
         private int calculateYearsUntillMoneyRunsOut(int M, int N, double c, double p, double f, double r, double pnp) {
             // Year 1 is applied when runningBalance is set up, so the loop starts at year 2. The
@@ -468,7 +469,7 @@ namespace AccountancySoftware {
                 runningBalance = balance;
             } while (balance > 0.0 && year < N + 1);
 
-            return year - 1;
+            return (balance > 0.0) ? year : year - 1;
         }
 
         private void buttonCalculateYearsUntillMoneyRunsOut_Click(object sender, EventArgs e) {
@@ -514,8 +515,8 @@ namespace AccountancySoftware {
 
                     int yearsUntilRunOut = 0;
                     yearsUntilRunOut = calculateYearsUntillMoneyRunsOut(yearsUntilRetirement, yearsUntilDeath, initialAnnualIncome, initialAnnualPensionIncome, rateOfInflation, investmentReturn, initialPrincipal);
-                    // This branch can be reached only when the result exceeds the given years
-                    // until death, which happens for N below 2.
+                    // The result exceeds the given years until death when the balance stays positive
+                    // for all of them, or for N below 2.
                     if (yearsUntilRunOut > yearsUntilDeath) {
                         message = rm.GetString("yearsMoneyRunoutfirst");
                         MessageBox.Show(message);
