@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using DrabeNo;
@@ -23,23 +21,6 @@ namespace DrabeNo.Tests
             DataGridView grid = Ui.Find<DataGridView>(editor, "dataGridView1");
             grid.Rows[row].Cells[col].Value = value;
             Ui.Find<Button>(editor, button).PerformClick();
-        }
-
-        /// <summary>
-        /// Runs action with the current culture set to German, whose decimal separator is a comma.
-        /// </summary>
-        private static void InGerman(Action action)
-        {
-            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
-            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
-            try
-            {
-                action();
-            }
-            finally
-            {
-                Thread.CurrentThread.CurrentCulture = culture;
-            }
         }
 
         [Fact]

@@ -126,17 +126,10 @@ namespace DrabeNo.Tests
                 Assert.Equal(Color.Beige.ToArgb(), picture.GetPixel(2, 2).ToArgb());
 
             // A label of 12345 is shown as 12.35 *E3 wherever the decimal point is a comma.
-            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
-            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
-            try
-            {
-                MethodInfo label = typeof(Chart2D).GetMethod("Truncate_decimal_places2", BindingFlags.NonPublic | BindingFlags.Static);
-                Assert.Equal(12.35, (double)label.Invoke(null, new object[] { 12345.0, 4 }), 12);
-            }
-            finally
-            {
-                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
-            }
+            MethodInfo label = typeof(Chart2D).GetMethod("Truncate_decimal_places2", BindingFlags.NonPublic | BindingFlags.Static);
+            double shown = 0;
+            Ui.InGerman(() => shown = (double)label.Invoke(null, new object[] { 12345.0, 4 }));
+            Assert.Equal(12.35, shown, 12);
         }
 
         [Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -21,6 +22,23 @@ namespace DrabeNo.Tests
             Vector v = new Vector(values.Length);
             for (int i = 0; i < values.Length; i++) v[i] = values[i];
             return v;
+        }
+
+        /// <summary>
+        /// Runs action with the current culture set to German, whose decimal separator is a comma.
+        /// </summary>
+        public static void InGerman(Action action)
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                action();
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         public static void Pump(int milliseconds = 100)

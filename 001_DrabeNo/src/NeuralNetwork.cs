@@ -1900,8 +1900,8 @@ namespace DrabeNo
 							iter1 = k - 1;
 							temp1 = Math.Pow(2.0, iter1) * dummy;
 							this.m_mu = Calculate_minimizer_within_an_interval_cg(temp1, temp2, inputs, targets);
-							performance = Calculate_performance(targets, Transfer_function((weights - m_mu * (-1.0 * this.m_p_)) * inputs));
 							weights = weights - m_mu * (-1.0 * this.m_p_);
+							performance = Calculate_performance(targets, Transfer_function(weights * inputs));
 						}
 						// k == 1 means even doubling did not help, so the search probes negative
 						// multiples of the step. k counts down and the trial is −2^|k|·|mu|.
@@ -1939,8 +1939,8 @@ namespace DrabeNo
 								iter1 = k;
 								temp1 = -1.0 * dummy * Math.Pow(2.0, -1.0 * iter1);
 								this.m_mu = Calculate_minimizer_within_an_interval_cg(temp1, temp2, inputs, targets);
-								this.performance = Calculate_performance(targets, Transfer_function((weights - m_mu * (-1.0 * this.m_p_)) * inputs));
 								weights = weights - m_mu * (-1.0 * this.m_p_);
+								this.performance = Calculate_performance(targets, Transfer_function(weights * inputs));
 							}
 						}
 						// temp holds the last accepted weights. It is copied back into weights
@@ -2856,9 +2856,9 @@ namespace DrabeNo
 							iter1 = k - 1;
 							mu1 = Math.Pow(2.0, iter1) * dummy;
 							this.m_mu = Calculate_step_within_an_interval_hlcg(mu1, mu2, inputs, targets);
-							performance = Calculate_performance(targets, Softmax_transfer_function((weights2 - m_mu * (-1.0 * m_p2_)) * Augment_input(Tansig_transfer_function((weights1 - m_mu * (-1.0 * m_p1_)) * inputs))));
 							weights1 = weights1 - m_mu * (-1.0 * m_p1_);
 							weights2 = weights2 - m_mu * (-1.0 * m_p2_);
+							performance = Calculate_performance(targets, Softmax_transfer_function(weights2 * Augment_input(Tansig_transfer_function(weights1 * inputs))));
 						}
 						if (k == 1)
 						{
@@ -2893,9 +2893,9 @@ namespace DrabeNo
 								iter1 = k;
 								mu1 = -1.0 * dummy * Math.Pow(2.0, -1.0 * iter1);
 								m_mu = Calculate_step_within_an_interval_hlcg(mu1, mu2, inputs, targets);
-								this.performance = Calculate_performance(targets, Softmax_transfer_function((weights2 - m_mu * (-1.0 * m_p2_)) * Augment_input(Tansig_transfer_function((weights1 - m_mu * (-1.0 * m_p1_)) * inputs))));
 								weights1 = weights1 - m_mu * (-1.0 * m_p1_);
 								weights2 = weights2 - m_mu * (-1.0 * m_p2_);
+								this.performance = Calculate_performance(targets, Softmax_transfer_function(weights2 * Augment_input(Tansig_transfer_function(weights1 * inputs))));
 							}
 						}
 						temp1 = weights1;
